@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Which kind of threat a defence engages.
+/// </summary>
+public enum DefensiveType
+{
+	Air,
+	Ground,
+	Both,
+}
