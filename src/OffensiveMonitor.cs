@@ -25,7 +25,7 @@ public class OffensiveMonitor{
 		this.launchedMechCount -=1;
 		// A friendly wave ending clears the AI's under-attack flag; an AI wave ending clears the
 		// player's.
-		if(this.launchedMechCount ==0 && mySide == Side.Friendly){
+		if(this.launchedMechCount ==0 && mySide == Side.Player){
 			anOffensiveManager.StopTracking();
 			EndOfAttackAI();
 		}else if(this.launchedMechCount ==0 && mySide == Side.AI){

@@ -91,7 +91,7 @@ public class _bld_offensive : _bldBehavior {
 		foreach(Transform child in allChildren){
 			if(child.name.Contains("spawnpoint") && abldinfo.BuildingWeapon != null){
 					
-					if(abldinfo.BuildingWeapon.WeaponType == WeaponType.Laser){
+					if(abldinfo.BuildingWeapon.WeaponType == WeaponType.Beam){
 						
 						child.gameObject.AddComponent<LineRenderer>();
 						

@@ -88,7 +88,7 @@ public class _transportbehavior : MonoBehaviour {
 		CraneDropoffPosition = new Vector3(dropoffPos.x, dropOffPosHeight, dropoffPos.z);
 		
 		// Any side other than these two leaves the weapon tag unset.
-		if(mySide == Side.Friendly){
+		if(mySide == Side.Player){
 			enemyWeaponTag = "AIWeapon";
 		}else if (mySide == Side.AI){
 			enemyWeaponTag = "FriendlyWeapon";
@@ -203,7 +203,7 @@ public class _transportbehavior : MonoBehaviour {
 
 					if(!Returning){
 						MyMech.GetComponent<_mech_behavior>().getTarget(MyMech.transform.position);
-						if(mySide == Side.Friendly){
+						if(mySide == Side.Player){
 							//NOTIFY FRIENDLY PLAYER MECH deployment
 							acontrl.MechDeploymentNotification();
 						}
@@ -312,7 +312,7 @@ public class _transportbehavior : MonoBehaviour {
 			shoudPlaySound = false;
 		}
 		
-		if(mySide == Side.AI && acontrl.getCamSide() == Side.Friendly && 
+		if(mySide == Side.AI && acontrl.getCamSide() == Side.Player && 
 		   acontrl.getDataManager().checkFXSoundSetting()){
 			shoudPlaySound = true;
 		}

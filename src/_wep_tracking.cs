@@ -44,7 +44,7 @@ public class _wep_tracking : _wepbehavior{
 		}
 		// For any side other than Friendly or AI, friendlytag stays null and the Contains check in
 		// OnCollisionEnter would throw.
-		if(launchSide == Side.Friendly){
+		if(launchSide == Side.Player){
 			friendlytag = "Friendly";
 		}else if(launchSide == Side.AI){
 			friendlytag = "AI";
@@ -103,7 +103,7 @@ public class _wep_tracking : _wepbehavior{
 		if(mySide == Side.AI && acontrol.getCamSide() != Side.AI){
 			playsound = false;
 		}
-		if(mySide == Side.Friendly && acontrol.getCamSide() !=Side.Friendly){
+		if(mySide == Side.Player && acontrol.getCamSide() !=Side.Player){
 			playsound = false;
 		}
 		if(playsound && acontrol.getDataManager().checkFXSoundSetting() && expobj.GetComponent<AudioSource>()){
