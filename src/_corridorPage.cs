@@ -201,7 +201,7 @@ public class _corridorPage : MonoBehaviour {
 	
 	void backToTitle()
 	{
-		Application.LoadLevel("defaultScn");	
+		adatamanager.ReturnToTitle();	
 	}
 	
 	void ClearOptions()

@@ -71,7 +71,7 @@ public class _missionCtrl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetKey (KeyCode.Escape)){
-			Application.LoadLevel("defaultScn");
+			adataManager.ReturnToTitle();
 		}
 		
 		if(Input.touchCount > 0){
