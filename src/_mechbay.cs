@@ -672,7 +672,7 @@ public class _mechbay : MonoBehaviour {
 	void fillThumbnails(MechTypeList amechtype){
 		
 		for (int i=0; i<gui_mechthumbnails.Count; i++) {
-			if(i==0){
+			if(i<mechlist.Count && mechlist[i].MechType == amechtype){
 				gui_mechthumbnails[i].texture = mechlist[i].MechThumbnail;
 			
 			}else{
@@ -705,7 +705,7 @@ public class _mechbay : MonoBehaviour {
 	void getUnlockInformation(){
 		List<MechInfo> templist = adatamanager.getUnlockedMechList();
 		// Default true means the lock is shown. Every mech found in the unlocked list clears its
-		// slot. gui_mechlocks needs at least mechlist.Count entries.
+		// slot. Locks past the class's mechs are hidden.
 		bool[] disableLockList = new bool[mechlist.Count];
 
 		for (int i=0; i<disableLockList.Length; i++) {
@@ -719,8 +719,8 @@ public class _mechbay : MonoBehaviour {
 			}
 		}
 		
-		for (int i=0; i<disableLockList.Length; i++) {
-			gui_mechlocks[i].enabled = disableLockList[i];
+		for (int i=0; i<gui_mechlocks.Count; i++) {
+			gui_mechlocks[i].enabled = i<disableLockList.Length && disableLockList[i];
 		}
 	}// Method : getUnlockInformation
 
