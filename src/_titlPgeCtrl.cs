@@ -399,7 +399,10 @@ public class _titlPgeCtrl : MonoBehaviour
 						atitleOperation = titleOperation.SaveSlot;
 				
 					if(gui_btn_clear_profilecreation.HitTest(atouch.position))
+					{
 						gui_playernameinput_profilecreation.text = str_defaultmsg;
+						str_input_text = string.Empty;
+					}
 							
 					if(gui_playernameinput_profilecreation.HitTest(atouch.position))
 						instanceKeyboard();
