@@ -117,7 +117,7 @@ namespace UnityEngine
 			}
 			if (pendingLevel != null)
 			{
-				foreach (GameObject go in scene.Where(g => g.transform.parent == null && !g.keepOnLoad).ToArray()) DestroyNow(go);
+				foreach (GameObject go in SceneObjects().Where(g => g.transform.parent == null && !g.keepOnLoad)) DestroyNow(go);
 				Application.loadedLevelName = pendingLevel;
 				pendingLevel = null;
 			}

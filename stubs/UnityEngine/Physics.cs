@@ -160,8 +160,10 @@ namespace UnityEngine
 				.SelectMany(go => go.GetComponents<Collider>()).Where(c => c.enabled).ToArray();
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, -1); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, -1); }
+		/// <summary>All layers but Ignore Raycast (layer 2).</summary>
+		public const int DefaultRaycastLayers = ~4;
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
 			hitInfo = new RaycastHit { distance = float.MaxValue };
@@ -172,11 +174,11 @@ namespace UnityEngine
 		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
-			return Raycast(new Ray(origin, direction), out hitInfo, distance, -1);
+			return Raycast(new Ray(origin, direction), out hitInfo, distance, DefaultRaycastLayers);
 		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
 		{
-			return Raycast(new Ray(origin, direction), out RaycastHit hit, distance, -1);
+			return Raycast(new Ray(origin, direction), out RaycastHit hit, distance, DefaultRaycastLayers);
 		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, -1); }
