@@ -396,6 +396,11 @@ public class tut_battle : MonoBehaviour
 					currentSteps = TutSteps.exit;
 				}
 			}
+			if(btn_skip.HitTest(aTouch.position) && aTouch.phase == TouchPhase.Began)
+			{
+				isleavingtutMode = true;
+				currentSteps = TutSteps.exit;
+			}
 		}
 		// Step setup runs only once per step change. chg_currentSteps keeps the last step that was
 		// set up, so a step set either by the Next button or by the polling blocks below is picked
