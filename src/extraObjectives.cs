@@ -257,13 +257,9 @@ public class extraObjectives{
 
 		TimeSecond--;
 		
-		if(TimeSecond == 0){
+		if(TimeSecond < 0){
 
 			TimeLimit--;
-		}
-		
-		if(TimeLimit > 0f && TimeSecond == 0){
-			
 			TimeSecond = 59;
 		}
 		

@@ -139,7 +139,7 @@ public class OptionCtrl {
         }
 
         //decisions made when the option menu is ON
-        if (btn_cancel.HitTest(actualpos)) // press cancel to escape
+        if (OptionMenuIsOn && btn_cancel.HitTest(actualpos)) // press cancel to escape
         {
             hideOptionMenu();
             OptionIsRunning = false;
