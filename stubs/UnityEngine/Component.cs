@@ -13,7 +13,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObjectField.transform; } }
 		public override string name { get { return gameObjectField.name; } set { gameObjectField.name = value; } }
 		public string tag { get { return gameObjectField.tag; } set { gameObjectField.tag = value; } }
-		public bool CompareTag(string t) { return gameObjectField.tag == t; }
 
 		public GUITexture guiTexture { get { return gameObjectField.guiTexture; } }
 		public GUIText guiText { get { return gameObjectField.guiText; } }
@@ -29,8 +28,6 @@ namespace UnityEngine
 		public Component GetComponent(string className) { return gameObjectField.GetComponent(className); }
 		public Component[] GetComponents(Type type) { return gameObjectField.GetComponents(type); }
 		public T[] GetComponents<T>() where T : Component { return gameObjectField.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type type) { return gameObjectField.GetComponentInChildren(type); }
-		public T GetComponentInChildren<T>() where T : Component { return gameObjectField.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type type) { return gameObjectField.GetComponentsInChildren(type); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObjectField.GetComponentsInChildren<T>(); }
 	}
@@ -52,8 +49,6 @@ namespace UnityEngine
 			awake = true;
 			Host.Send(this, "Awake");
 		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public enum Space { World, Self }
@@ -81,8 +76,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return parentField ? parentField.root : this; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Transform Find(string name)
@@ -110,10 +103,8 @@ namespace UnityEngine
 			set { localRotation = parentField ? Quaternion.Inverse(parentField.rotation) * value : value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -123,7 +114,6 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }

@@ -38,7 +38,6 @@ namespace UnityEngine
 		{
 			get { return activeSelfField && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -87,18 +86,12 @@ namespace UnityEngine
 				if (child.gameObject.activeSelf)
 					foreach (GameObject go in child.gameObject.ActiveTree()) yield return go;
 		}
-		public Component GetComponentInChildren(Type type)
-		{
-			return ActiveTree().Select(go => go.GetComponent(type)).FirstOrDefault(c => c != null);
-		}
-		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
 		public Component[] GetComponentsInChildren(Type type)
 		{
 			return ActiveTree().SelectMany(go => go.GetComponents(type)).ToArray();
 		}
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren(typeof(T)).Cast<T>().ToArray(); }
 
-		public bool CompareTag(string t) { return tag == t; }
 
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
@@ -111,7 +104,6 @@ namespace UnityEngine
 
 		static IEnumerable<GameObject> Active() { return Host.SceneObjects().Where(go => go.activeInHierarchy); }
 		public static GameObject Find(string name) { return Active().FirstOrDefault(go => go.name == name); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Active().FirstOrDefault(go => go.tag == tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Active().Where(go => go.tag == tag).ToArray(); }
 	}

@@ -35,7 +35,6 @@ namespace UnityEngine
 		public static bool QuitRequested;
 		public static string OpenedURL;
 		public static TouchScreenKeyboard Keyboard;
-		public static int FrameCount;
 
 		/// <summary>Empties the scene, the registry, the settings and the input, and puts time back to zero.</summary>
 		public static void Reset()
@@ -54,7 +53,6 @@ namespace UnityEngine
 			QuitRequested = false;
 			OpenedURL = null;
 			Keyboard = null;
-			FrameCount = 0;
 			Time.time = 0f;
 			Random.seed = 0;
 		}
@@ -124,7 +122,6 @@ namespace UnityEngine
 			Touches = new Touch[0];
 			KeysDown.Clear(); KeysUp.Clear(); MouseDown.Clear(); MouseUp.Clear();
 			Time.time += DeltaTime;
-			FrameCount++;
 		}
 
 		internal static void ScheduleDestroy(Object o, float when) { toDestroy.Add(new KeyValuePair<Object, float>(o, when)); }
@@ -176,9 +173,7 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get { return Host.inFixedUpdate ? Host.FixedDeltaTime : Host.DeltaTime; } }
-		public static float fixedDeltaTime { get { return Host.FixedDeltaTime; } }
 		public static float realtimeSinceStartup { get { return time; } }
-		public static int frameCount { get { return Host.FrameCount; } }
 	}
 
 	public static class Screen
@@ -191,7 +186,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Application
@@ -205,12 +199,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message ?? "Null"); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.Error.WriteLine(message); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	public static class PlayerPrefs
@@ -218,17 +208,11 @@ namespace UnityEngine
 		static T Get<T>(string key, T defaultValue) { return Host.prefs.TryGetValue(key, out object v) && v is T t ? t : defaultValue; }
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { Host.prefs[key] = value; }
-		public static void SetFloat(string key, float value) { Host.prefs[key] = value; }
 		public static void SetString(string key, string value) { Host.prefs[key] = value; }
 		public static bool HasKey(string key) { return Host.prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Host.prefs.Remove(key); }
-		public static void DeleteAll() { Host.prefs.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Resources

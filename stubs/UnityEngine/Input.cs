@@ -7,7 +7,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
@@ -24,7 +23,6 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return Host.Touches[index]; }
 		/// <summary>On a device the mouse follows the first touch.</summary>
 		public static Vector3 mousePosition { get { return Host.Touches.Length > 0 ? (Vector3)Host.Touches[0].position : Host.MousePosition; } }
-		public static bool GetMouseButton(int button) { return Host.MouseHeld.Contains(button); }
 		public static bool GetMouseButtonDown(int button) { return Host.MouseDown.Contains(button); }
 		public static bool GetMouseButtonUp(int button) { return Host.MouseUp.Contains(button); }
 		public static bool GetKey(KeyCode key) { return Host.KeysHeld.Contains(key) || Host.KeysDown.Contains(key); }

@@ -65,9 +65,6 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public bool isKinematic;
-		public bool useGravity = true;
-		public Vector3 velocity;
 		public RigidbodyConstraints constraints;
 	}
 

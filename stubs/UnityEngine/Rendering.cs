@@ -6,7 +6,6 @@ namespace UnityEngine
 {
 	public class Texture : Object { }
 	public class Texture2D : Texture { }
-	public class Font : Object { }
 	public class AudioClip : Object
 	{
 		public float length { get; set; }
@@ -14,7 +13,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
@@ -46,8 +44,6 @@ namespace UnityEngine
 		public int fontSize;
 		public TextAnchor anchor;
 		public Material material = new Material();
-		public Font font;
-		public Color color = Color.white;
 		/// <summary>The text's box: half the font size wide per character, the font size high per line, placed by its anchor.</summary>
 		public override Rect GetScreenRect()
 		{
@@ -67,7 +63,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material materialField;
 		public Material material { get { return materialField ?? (materialField = new Material()); } set { materialField = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class LineRenderer : Renderer { }
@@ -75,13 +70,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
-		public bool loop;
-		public bool mute;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip oneShot) { }
 	}
 
 	public class AnimationClip : Object
@@ -125,9 +116,7 @@ namespace UnityEngine
 		public float fieldOfView = 60f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
-		public float depth;
 
 		/// <summary>The enabled camera tagged MainCamera.</summary>
 		public static Camera main
