@@ -17,38 +17,10 @@ public class AiCombatTests
 	static T Bay<T>(Vector3 at) where T : Component { return GameObject.FindObjectsOfType(typeof(T)).Cast<T>().Single(c => c.transform.position == at); }
 	static readonly Vector3 AiBay = new Vector3(2000, 0, -100), FriendlyBay = new Vector3(100, 0, 100), Centre = new Vector3(0, 0, 100);
 
-	/// <summary>The battle in progress with one friendly command centre at (0,0,100). The fixture's art
-	/// gets what the units use: renderers on the silos and shells, an impact model, bodies on shells and
-	/// mechs, trigger spheres, a ground under both islands and the transports with their crane.</summary>
+	/// <summary>The battle in progress with one friendly command centre at (0,0,100).</summary>
 	static _ai_behavior Battle(MissionDifficulty difficulty = Easy)
 	{
 		BattleFixture.Start(difficulty: difficulty, commandCentres: 1);
-		WeaponInfo w = BattleFixture.Weapon;
-		w.gbj_wepmodel.AddComponent<MeshRenderer>();
-		w.gbj_wepmodel.AddComponent<Rigidbody>();
-		w.gbj_wepimpactmodel = Scene.Prefab("Models/impact", typeof(AudioSource));
-		foreach (BuildingInfo b in BattleFixture.Buildings.Values)
-			foreach (Transform m in new[] { b.trn_bldModel_b, b.trn_bldModel_r })
-			{
-				if (b.abuildingtype == BuildingtypeList.Offensive) m.gameObject.AddComponent<MeshRenderer>();
-				if (m.GetComponent<SphereCollider>()) m.GetComponent<SphereCollider>().isTrigger = true;
-			}
-		foreach (MechInfo m in BattleFixture.Mechs.Values)
-			foreach (GameObject model in new[] { m.mechmodel_low, m.mechmodel_low_r })
-			{
-				model.AddComponent<Rigidbody>();
-				model.GetComponent<SphereCollider>().isTrigger = true;
-			}
-		foreach (string side in new[] { "f", "a" })
-		{
-			GameObject t = new GameObject("pfb_transport_" + side, typeof(AudioSource));
-			t.AddComponent<BoxCollider>().size = new Vector3(20, 20, 20);
-			Scene.Make("crane_bone", t.transform);
-			Host.AddResource("ArtAsset/transport/pfb_transport_" + side, t);
-		}
-		BoxCollider ground = GameObject.Find("terrain_Collidable(Clone)").AddComponent<BoxCollider>();
-		ground.size = new Vector3(6000, 1, 6000);
-		ground.center = new Vector3(1000, -6.5f, 0); // below the spawn points, which the models' turn lays flat
 		BattleFixture.Tap(Centre);
 		BattleFixture.Tap(Centre);
 		Host.Frame();

@@ -16,19 +16,6 @@ public class BattleDevScriptTests
 		Host.Frame();
 	}
 
-	/// <summary>Weapon effects as the game's prefabs have them: a renderer and an impact model.</summary>
-	static void ArmWeapon()
-	{
-		BattleFixture.Weapon.gbj_wepmodel.AddComponent<MeshRenderer>();
-		BattleFixture.Weapon.gbj_wepimpactmodel = Scene.Prefab("Models/impact");
-	}
-
-	static void Transport(string path)
-	{
-		GameObject t = Scene.Prefab(path, typeof(BoxCollider), typeof(AudioSource));
-		Scene.Make("crane_bone", t.transform);
-	}
-
 	static void Near(Vector3 expected, Vector3 actual)
 	{
 		Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
@@ -37,11 +24,11 @@ public class BattleDevScriptTests
 	[Fact]
 	public void MisslAtkTestClickFiresItsOffensiveBuildingAtTheTarget()
 	{
-		BattleFixture.Start();
+		BattleFixture.Start(commandCentres: 1); // placed, so no tile lies under the silo's shot
+		BattleFixture.Tap(new Vector3(0, 0, 100));
+		BattleFixture.Tap(new Vector3(0, 0, 100));
 		Host.Frames(2);
-		ArmWeapon();
 		GameObject silo = GameObject.Find("MissileSilo_b(Clone)");
-		silo.AddComponent<MeshRenderer>();
 		Transform target = GameObject.FindGameObjectsWithTag("AIBuilding")[0].transform;
 		MisslAtkTest test = new GameObject("MisslAtkTest").AddComponent<MisslAtkTest>();
 		test.target = target;
@@ -61,7 +48,6 @@ public class BattleDevScriptTests
 	public void WepTestManagerClickFiresTheWeaponFromTheLaunchPointAtTheTargetModel()
 	{
 		BattleFixture.Start();
-		ArmWeapon();
 		BattleFixture.Weapon.thisweaponbehavior = WeaponBehaviorType.Tracking;
 		GameObject origin = Scene.Make("originModel");
 		Transform spawn = Scene.Make("spawnpoint", origin.transform).transform;
@@ -84,7 +70,6 @@ public class BattleDevScriptTests
 	public void TransportTestClickLaunchesATransportFromPickModelTowardTheDropOff()
 	{
 		BattleFixture.Start();
-		Transport("ArtAsset/transport/pfb_transport_f");
 		GameObject pick = Scene.Make("pickModel", null, typeof(BoxCollider));
 		pick.transform.position = new Vector3(0, 0, 100);
 		transportTest test = new GameObject("transportTest").AddComponent<transportTest>();
@@ -110,7 +95,6 @@ public class BattleDevScriptTests
 		Host.Frame();
 		Host.AddResource("Units/Mech/Eye", BattleFixture.Mechs["Scout"]);
 		Host.AddResource("Units/Mech/Ranger", BattleFixture.Mechs["Assult"]);
-		Transport("ArtAsset/transport/pfb_transport_a");
 		new GameObject("scriptabletest").AddComponent<scriptabletest>();
 		Host.Frames(2);
 

@@ -139,10 +139,12 @@ public static class BattleFixture
 	{
 		foreach (string t in Tiles) Model(t, new Vector3(40, 1, 40));
 		Model("ArtAsset/ScnProp/pfb_tmpbld", new Vector3(50, 60, 50));
-		Model("ArtAsset/ScnProp/pfb_attackcursor", new Vector3(40, 1, 40));
+		Model("ArtAsset/ScnProp/pfb_attackcursor", new Vector3(60, 60, 60)); // stands above the building it marks
 		Model("ArtAsset/Building/pfb_constructionyard", new Vector3(40, 20, 40), "constructionSound");
 		Model("ArtAsset/Building/pfb_mechbuilding", Vector3.zero).AddComponent<AudioSource>();
 		Model("ArtAsset/FX/exp_large", Vector3.zero).AddComponent<AudioSource>();
+		foreach (string side in new[] { "f", "a" })
+			Model("ArtAsset/transport/pfb_transport_" + side, new Vector3(60, 20, 60), "crane_bone").AddComponent<AudioSource>();
 		Model("GUIAssets/gui_fadeToBlack", Vector3.zero).AddComponent<GUITexture>();
 		GameObject board = new GameObject("missionresultboard", typeof(GUITexture));
 		board.guiTexture.pixelInset = new Rect(0, 0, 100, 50);
@@ -163,7 +165,10 @@ public static class BattleFixture
 		Weapon.flt_weaponspeed = 200;
 		Weapon.flt_weapondestroytime = 5;
 		Weapon.int_wep_multishot_shotperround = 1;
-		Weapon.gbj_wepmodel = Model("Models/shell", new Vector3(4, 4, 4));
+		Weapon.gbj_wepmodel = Model("Models/shell", new Vector3(4, 4, 4)).AddComponent<Rigidbody>().gameObject;
+		Weapon.gbj_wepmodel.AddComponent<MeshRenderer>();
+		// Its own impact model, so the exp_large a destroyed unit leaves is the only one.
+		Weapon.gbj_wepimpactmodel = Model("Models/impact", Vector3.zero).AddComponent<AudioSource>().gameObject;
 
 		Buildings = new Dictionary<string, BuildingInfo>();
 		Building("CommandCenter", BuildingtypeList.Special, Battle_BuildingTypeList.None, 0);
@@ -195,12 +200,23 @@ public static class BattleFixture
 		}
 	}
 
+	/// <summary>A mech on the layer that takes no taps, with a body and a range sphere of 100: a raider
+	/// dropped on the friendly island by the silo stays out of reach of the mech in the bay.</summary>
 	static GameObject MechModel(string path)
 	{
 		GameObject m = Model(path, new Vector3(10, 10, 10), "hp_01");
-		m.AddComponent<SphereCollider>().radius = 100;
+		m.layer = 2;
+		Range(m, 100);
 		m.AddComponent<Animation>();
+		m.AddComponent<Rigidbody>();
 		return m;
+	}
+
+	static void Range(GameObject model, float radius)
+	{
+		SphereCollider range = model.AddComponent<SphereCollider>();
+		range.radius = radius;
+		range.isTrigger = true;
 	}
 
 	static BuildingInfo Building(string name, BuildingtypeList type, Battle_BuildingTypeList menu, int cost, params string[] children)
@@ -218,7 +234,8 @@ public static class BattleFixture
 		foreach (string side in new[] { "_b", "_r" })
 		{
 			GameObject m = Model("Models/" + name + side, new Vector3(40, 40, 40), children);
-			if (type == BuildingtypeList.Defensive) m.AddComponent<SphereCollider>().radius = 120;
+			if (type == BuildingtypeList.Defensive) Range(m, 120);
+			if (type == BuildingtypeList.Offensive) m.AddComponent<MeshRenderer>();
 			if (side == "_b") b.trn_bldModel_b = m.transform; else b.trn_bldModel_r = m.transform;
 		}
 		Buildings[name] = b;
@@ -229,7 +246,11 @@ public static class BattleFixture
 	{
 		MapInfo map = Scene.Asset<MapInfo>("Units/Map/Map_01");
 		GameObject island = new GameObject("pfb_mission_01");
-		Scene.Make("terrain_Collidable", island.transform);
+		// The ground under both islands, below the spawn points (the models' turn lays them flat) and
+		// below a shot's first second of descent.
+		BoxCollider ground = Scene.Make("terrain_Collidable", island.transform, typeof(BoxCollider)).GetComponent<BoxCollider>();
+		ground.center = new Vector3(1000, -20, 0);
+		ground.size = new Vector3(5000, 20, 3000);
 		Scene.Make("palm_decor", island.transform);
 		Host.AddResource("ArtAsset/Map/pfb_mission_01", island);
 		map.gbj_mapmesh = island;

@@ -11,44 +11,15 @@ public class PlayerActionTests
 	static _battleCtrl_mk2 Battle(int material = 500, int energy = 300)
 	{
 		_battleCtrl_mk2 ctrl = BattleFixture.Start(commandCentres: 1, material: material, energy: energy);
-		Scenery();
+		// Mech ranges of 200 (the fixture has 100) reach the nearest buildings from a drop tile.
+		foreach (MechInfo m in BattleFixture.Mechs.Values)
+			m.mechmodel_low.GetComponent<SphereCollider>().radius = m.mechmodel_low_r.GetComponent<SphereCollider>().radius = 200;
 		BattleFixture.Tap(new Vector3(0, 0, 100));
 		BattleFixture.Tap(new Vector3(0, 0, 100));
 		Host.Run(2.1f); // the centre's yard becomes the centre, and the bays' first mechs are built
 		Assert.Equal(GameStatus.InProgress, ctrl.getGameStatus());
 		Tap("btn_bldMenuExtend");
 		return ctrl;
-	}
-
-	/// <summary>Scene data the fixture leaves out that these jobs need: ground under the islands, renderers
-	/// and bodies on the silo and shells, an impact model, a transport with its crane, mechs whose range
-	/// spheres take no taps, and a target cursor standing above the building it marks.</summary>
-	static void Scenery()
-	{
-		BoxCollider ground = GameObject.Find("terrain_Collidable(Clone)").AddComponent<BoxCollider>();
-		ground.center = new Vector3(1000, -20, 0);
-		ground.size = new Vector3(5000, 20, 3000);
-		WeaponInfo w = BattleFixture.Weapon;
-		w.gbj_wepimpactmodel = (GameObject)Resources.Load("ArtAsset/FX/exp_large");
-		w.gbj_wepmodel.AddComponent<MeshRenderer>();
-		w.gbj_wepmodel.AddComponent<Rigidbody>();
-		BattleFixture.Buildings["MissileSilo"].trn_bldModel_b.gameObject.AddComponent<MeshRenderer>();
-		foreach (MechInfo m in BattleFixture.Mechs.Values)
-			foreach (GameObject model in new[] { m.mechmodel_low, m.mechmodel_low_r })
-			{
-				model.layer = 2;
-				SphereCollider range = model.GetComponent<SphereCollider>();
-				range.radius = 200; // reaches the nearest buildings from a drop tile
-				range.isTrigger = true;
-				model.AddComponent<Rigidbody>();
-			}
-		foreach (string side in new[] { "f", "a" })
-		{
-			GameObject transport = Scene.Prefab("ArtAsset/transport/pfb_transport_" + side, typeof(AudioSource), typeof(BoxCollider));
-			transport.GetComponent<BoxCollider>().size = new Vector3(60, 20, 60);
-			Scene.Make("crane_bone", transport.transform).transform.localPosition = new Vector3(0, -20, 0);
-		}
-		((GameObject)Resources.Load("ArtAsset/ScnProp/pfb_attackcursor")).GetComponent<BoxCollider>().size = new Vector3(60, 60, 60);
 	}
 
 	static void Tap(string texture) { Scene.Tap(BattleFixture.Texture(texture)); }
