@@ -110,6 +110,8 @@ public static class BattleFixture
 
 	/// <summary>A tap where the world point shows through the camera.</summary>
 	public static void Tap(Vector3 world, Camera cam = null) { Scene.Tap(OnScreen(world, cam)); }
+	/// <summary>A tap on a HUD button by name.</summary>
+	public static void Tap(string button) { Scene.Tap(Texture(button)); }
 
 	static string[] Names(string list) { return list.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries); }
 

@@ -49,7 +49,7 @@ public class BattleSetupTests
 		Assert.Equal(GameStatus.Init, ctrl.getGameStatus());
 		Assert.Null(BattleFixture.Texture("thb_commandcenter_02").texture);
 
-		Scene.Tap(BattleFixture.Texture("btn_startMission"));
+		BattleFixture.Tap("btn_startMission");
 		Host.Run(1.2f);
 		Assert.Equal(GameStatus.InProgress, ctrl.getGameStatus());
 		Assert.Equal(1, ctrl.getPlayerCommandCenterCount());

@@ -70,9 +70,9 @@ public class BattleTests
 		Assert.Equal("Material\n500/2000", Text("objectives_text_02").text);
 
 		string[] rows = { "objectives_text_01", "objective_back_01", "objectives_text_02", "objective_back_02" };
-		Scene.Tap(BattleFixture.Texture("btn_ObjectiveToggle"));
+		BattleFixture.Tap("btn_ObjectiveToggle");
 		Assert.DoesNotContain(rows, Shown);
-		Scene.Tap(BattleFixture.Texture("btn_ObjectiveToggle"));
+		BattleFixture.Tap("btn_ObjectiveToggle");
 		Assert.All(rows, r => Assert.True(Shown(r)));
 
 		for (int i = 0; i < 60 && time.text != "Time Left\n01:01"; i++) Next(time);
@@ -88,10 +88,10 @@ public class BattleTests
 		InProgress();
 		Camera main = BattleFixture.Cam("Main Camera"), ai = BattleFixture.Cam("AI_Camera");
 		Assert.True(main.enabled);
-		Scene.Tap(BattleFixture.Texture("btn_toggleAIIsland"));
+		BattleFixture.Tap("btn_toggleAIIsland");
 		Assert.True(ai.enabled);
 		Assert.False(main.enabled);
-		Scene.Tap(BattleFixture.Texture("btn_toggleFriendlyIsland"));
+		BattleFixture.Tap("btn_toggleFriendlyIsland");
 		Assert.True(main.enabled);
 		Assert.False(ai.enabled);
 
@@ -197,9 +197,9 @@ public class BattleTests
 		Assert.True(Shown("gui_materialBar"));
 
 		Scene.Tap(toggle);
-		Scene.Tap(BattleFixture.Texture("btn_surrender"));
+		BattleFixture.Tap("btn_surrender");
 		Assert.True(Shown("optionMsgboxframe"));
-		Scene.Tap(BattleFixture.Texture("btn_optionConfirm"));
+		BattleFixture.Tap("btn_optionConfirm");
 		Assert.Equal("corridor", Application.loadedLevelName);
 	}
 
@@ -207,12 +207,12 @@ public class BattleTests
 	public void ATapWhereTheClosedMenusCancelButtonLiesChangesNothing()
 	{
 		_battleCtrl_mk2 ctrl = InProgress(timeLimit: 1);
-		Scene.Tap(BattleFixture.Texture("btn_optionToggle"));
-		Scene.Tap(BattleFixture.Texture("btn_optionToggle"));
-		Scene.Tap(BattleFixture.Texture("btn_ObjectiveToggle"));
+		BattleFixture.Tap("btn_optionToggle");
+		BattleFixture.Tap("btn_optionToggle");
+		BattleFixture.Tap("btn_ObjectiveToggle");
 		Assert.False(Shown("objectives_text_01"));
 
-		Scene.Tap(BattleFixture.Texture("btn_option_cancel"));
+		BattleFixture.Tap("btn_option_cancel");
 		Assert.Equal(GameStatus.InProgress, ctrl.getGameStatus());
 		Assert.False(Shown("objectives_text_01"));
 		Assert.False(Shown("btn_option_cancel"));

@@ -20,7 +20,6 @@ public class BattleTutorialTests
 		for (int i = 0; i < times; i++) Scene.Tap(NextButton, TouchPhase.Began);
 	}
 
-	static void HUDTap(string button) { Scene.Tap(BattleFixture.Texture(button)); }
 
 	/// <summary>Leaving: mission 0 asked for, a fade of about four seconds, then the tutorial off and the corridor.</summary>
 	static void AssertLeavesForTheCorridor()
@@ -45,12 +44,12 @@ public class BattleTutorialTests
 		var waits = new (int next, string msg, Action act)[]
 		{
 			(4, "Now ,you can place", () => { BattleFixture.Tap(new Vector3(0, 0, 100)); BattleFixture.Tap(new Vector3(0, 0, 100)); }),
-			(9, "This is a action toggle", () => HUDTap("btn_bldMenuExtend")),
-			(6, "Next,let's learn", () => HUDTap("btn_buildBuilding")),
-			(7, "Now it is time to learn", () => HUDTap("btn_buildMech")),
-			(5, "Now,please close", () => HUDTap("btn_building_cancel")),
-			(3, "These should be all", () => HUDTap("btn_attack")),
-			(4, "Now please tap on Launch", () => HUDTap("btn_launchMech")),
+			(9, "This is a action toggle", () => BattleFixture.Tap("btn_bldMenuExtend")),
+			(6, "Next,let's learn", () => BattleFixture.Tap("btn_buildBuilding")),
+			(7, "Now it is time to learn", () => BattleFixture.Tap("btn_buildMech")),
+			(5, "Now,please close", () => BattleFixture.Tap("btn_building_cancel")),
+			(3, "These should be all", () => BattleFixture.Tap("btn_attack")),
+			(4, "Now please tap on Launch", () => BattleFixture.Tap("btn_launchMech")),
 		};
 		foreach (var w in waits)
 		{

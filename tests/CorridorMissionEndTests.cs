@@ -7,11 +7,7 @@ public class CorridorMissionEndTests
 	static void GuiPrefabs(params string[] paths)
 	{
 		foreach (string path in paths)
-		{
-			var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), typeof(GUITexture));
-			go.guiTexture.pixelInset = new Rect(0, 0, 100, 50);
-			Host.AddResource(path, go);
-		}
+			Scene.Prefab(path, typeof(GUITexture)).guiTexture.pixelInset = new Rect(0, 0, 100, 50);
 	}
 
 	static void TutorialGroup()

@@ -18,11 +18,10 @@ public class PlayerActionTests
 		BattleFixture.Tap(new Vector3(0, 0, 100));
 		Host.Run(2.1f); // the centre's yard becomes the centre, and the bays' first mechs are built
 		Assert.Equal(GameStatus.InProgress, ctrl.getGameStatus());
-		Tap("btn_bldMenuExtend");
+		BattleFixture.Tap("btn_bldMenuExtend");
 		return ctrl;
 	}
 
-	static void Tap(string texture) { Scene.Tap(BattleFixture.Texture(texture)); }
 	/// <summary>The message shown: the HUD copies it at the start of the next step.</summary>
 	static string Msg() { Host.Frame(); return BattleFixture.Text("txt_ingameMsg").text; }
 	static GameObject[] Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
@@ -36,9 +35,9 @@ public class PlayerActionTests
 		BattleFixture.Tap(new Vector3(0, 0, 100));
 		Host.Frame();
 		Assert.All(BottomButtons, b => Assert.False(Shown(b)));
-		Tap("btn_bldMenuExtend");
+		BattleFixture.Tap("btn_bldMenuExtend");
 		Assert.All(BottomButtons, b => Assert.True(Shown(b)));
-		Tap("btn_bldMenuExtend");
+		BattleFixture.Tap("btn_bldMenuExtend");
 		Assert.All(BottomButtons, b => Assert.False(Shown(b)));
 	}
 
@@ -46,9 +45,9 @@ public class PlayerActionTests
 	public void ABuildingIsPaidForPlacedAsAYardAndReplacedByItsTypeAfterItsBuildTime()
 	{
 		_battleCtrl_mk2 ctrl = Battle();
-		Tap("btn_buildBuilding");
-		Tap("btn_building_storage");
-		Tap("bld_thumbnail_02"); // Battery, Warehouse
+		BattleFixture.Tap("btn_buildBuilding");
+		BattleFixture.Tap("btn_building_storage");
+		BattleFixture.Tap("bld_thumbnail_02"); // Battery, Warehouse
 		Assert.Equal("Cost: 100", BattleFixture.Text("build_buildcost").text);
 		Assert.Equal("Build Time: 1", BattleFixture.Text("build_buildtime").text);
 		Vector3 tile = new Vector3(-100, 0, 0);
@@ -71,8 +70,8 @@ public class PlayerActionTests
 	public void WithTooLittleMaterialNothingIsBuilt()
 	{
 		_battleCtrl_mk2 ctrl = Battle(material: 50);
-		Tap("btn_buildBuilding");
-		Tap("btn_building_storage");
+		BattleFixture.Tap("btn_buildBuilding");
+		BattleFixture.Tap("btn_building_storage");
 		Vector3 tile = new Vector3(-100, 0, 0);
 		BattleFixture.Tap(tile);
 		BattleFixture.Tap(tile);
@@ -88,13 +87,13 @@ public class PlayerActionTests
 	public void AMechIsPaidForAndStandsInItsBayAfterItsBuildTime()
 	{
 		_battleCtrl_mk2 ctrl = Battle();
-		Tap("btn_buildBuilding"); // a new bay, as the first one holds a mech from the start
-		Tap("bld_thumbnail_01"); // MechBay, MissileSilo
+		BattleFixture.Tap("btn_buildBuilding"); // a new bay, as the first one holds a mech from the start
+		BattleFixture.Tap("bld_thumbnail_01"); // MechBay, MissileSilo
 		BattleFixture.Tap(NewBay);
 		BattleFixture.Tap(NewBay);
 		Host.Run(1.1f);
-		Tap("btn_buildMech");
-		Tap("btn_mech_assultmech");
+		BattleFixture.Tap("btn_buildMech");
+		BattleFixture.Tap("btn_mech_assultmech");
 		Assert.Equal("thb_Assult", BattleFixture.Texture("bld_thumbnail_01").texture.name);
 		BattleFixture.Tap(NewBay);
 		Assert.Equal("Tab again to confirm.", Msg());
@@ -119,7 +118,7 @@ public class PlayerActionTests
 		_battleCtrl_mk2 ctrl = Battle();
 		BattleFixture.Weapon.thisweaponbehavior = WeaponBehaviorType.OneShot_curve;
 		BattleFixture.Weapon.int_wepdamage = 200;
-		Tap("btn_attack");
+		BattleFixture.Tap("btn_attack");
 		Assert.Equal("Select a missile silo", Msg());
 		BattleFixture.Tap(Silo);
 		Assert.Equal("Select a target location.", Msg());
@@ -139,17 +138,17 @@ public class PlayerActionTests
 	public void AMissileStrikeNeedsEnergyNoWaveOutAndNoAttackOnThePlayer()
 	{
 		Battle(energy: 50);
-		Tap("btn_attack");
+		BattleFixture.Tap("btn_attack");
 		Assert.Equal("Insufficient energy!!", Msg());
 
 		Battle();
 		Launch();
-		Tap("btn_attack");
+		BattleFixture.Tap("btn_attack");
 		Assert.Equal("Offensive operation in progress!!", Msg());
 
 		_battleCtrl_mk2 ctrl = Battle();
 		ctrl.GetComponent<_ai_behavior>().incomingMech(); // as the AI's raid does
-		Tap("btn_attack");
+		BattleFixture.Tap("btn_attack");
 		Assert.Equal("Defensive operation in progress!!", Msg());
 	}
 
@@ -159,7 +158,7 @@ public class PlayerActionTests
 	/// and the cost shown; then Launch.</summary>
 	static void Launch()
 	{
-		Tap("btn_launchMech");
+		BattleFixture.Tap("btn_launchMech");
 		BattleFixture.Tap(Bay);
 		// The drop tiles lie under the launch menu: the camera pad moves the view 150 further in.
 		Vector2 up = BattleFixture.Texture("btn_hitTest_Up").GetScreenRect().center;
@@ -171,7 +170,7 @@ public class PlayerActionTests
 		Assert.Equal(MechStatus.PrepareToLaunch, mech.MECHSTATUS);
 		Assert.Same(mech.MechThumbnail, BattleFixture.Texture("launchgrp_01").texture);
 		Assert.Equal("200 Energy", BattleFixture.Text("gui_energycost").text);
-		Tap("btn_launch");
+		BattleFixture.Tap("btn_launch");
 	}
 
 	static _mech_behavior Landed()
@@ -201,7 +200,7 @@ public class PlayerActionTests
 		// time); either way the wave is over and the player may attack again.
 		for (int i = 0; i < 3000 && !monitor.CanILaunch(); i++) Host.Frame();
 		Assert.Equal(0, monitor.getLaunchedCount());
-		Tap("btn_attack");
+		BattleFixture.Tap("btn_attack");
 		Assert.Equal("Select a missile silo", Msg());
 	}
 
@@ -213,7 +212,7 @@ public class PlayerActionTests
 		Assert.False(BattleFixture.Texture("btn_track").enabled);
 		Landed();
 		Assert.True(BattleFixture.Texture("btn_track").enabled);
-		Tap("btn_track");
+		BattleFixture.Tap("btn_track");
 		Camera ai = BattleFixture.Cam("AI_Camera");
 		Assert.True(ai.enabled);
 		Assert.Equal(new Vector3(Drop.x - 250, 550, Drop.z), ai.transform.position);
