@@ -66,14 +66,7 @@ namespace UnityEngine
 		/// <summary>Clones a GameObject (or a component's object) with its children and components, then wakes the clone.</summary>
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null)
-			{
-				Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-				CopyFields(original, copy, null);
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			GameObject root = CloneHierarchy(source, null, map);
 			foreach (var pair in map)
@@ -129,7 +122,6 @@ namespace UnityEngine
 
 		static object Remap(object value, Dictionary<Object, Object> map)
 		{
-			if (map == null) return value;
 			if (value is Object o) return map.TryGetValue(o, out Object m) ? m : o;
 			if (value is Array array)
 			{
