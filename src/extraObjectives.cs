@@ -56,7 +56,7 @@ public class extraObjectives{
 			TimeLimit = timelimit;
 			// The time limit counts whole minutes and TimeSecond counts down within the current
 			// minute.
-			TimeSecond = 59;
+			TimeSecond = 0;
 		}
 
 	

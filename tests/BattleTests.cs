@@ -64,9 +64,9 @@ public class BattleTests
 	[Fact]
 	public void ObjectivesShowTimeAndMaterialCountDownByTheMinuteAndToggle()
 	{
-		InProgress(timeLimit: 1, materialGoal: 2000);
+		InProgress(timeLimit: 2, materialGoal: 2000);
 		GUIText time = Text("objectives_text_01");
-		Assert.Equal("Time Left\n01:59", time.text);
+		Assert.Equal("Time Left\n02:00", time.text);
 		Assert.Equal("Material\n500/2000", Text("objectives_text_02").text);
 
 		string[] rows = { "objectives_text_01", "objective_back_01", "objectives_text_02", "objective_back_02" };
@@ -158,9 +158,9 @@ public class BattleTests
 		InProgress(timeLimit: timeUp ? 1 : 0);
 		if (timeUp)
 		{
-			Host.Run(118);
+			Host.Run(58);
 			Assert.Equal(GameStatus.InProgress, BattleFixture.Ctrl.getGameStatus());
-			Host.Run(8);
+			Host.Run(6);
 			Assert.Equal("Time Left\n00:00", Text("objectives_text_01").text);
 		}
 		else
