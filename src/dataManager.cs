@@ -477,9 +477,6 @@ public class dataManager : MonoBehaviour {
 				}
 		
 		Object[] sourcearray = Resources.LoadAll ("Units/Mech");
-		// Replaces the slot key array with an empty one; any later call indexing keySlotName, such
-		// as isProfileNew or clearSaveSlot, will go out of range.
-		keySlotName = new string[0];
 		string aKeyChanger = string.Empty;
 		for (int i=0; i<sourcearray.Length; i++) {
 			
@@ -499,8 +496,6 @@ public class dataManager : MonoBehaviour {
 			
 			MechList.Add(sourcearray[i]as MechInfo);
 			
-			// Key uses the unsorted load order; MechList is sorted afterwards but keyMechNames is
-			// not, so index lookups after this point can refer to different mechs.
 			keyMechNames.Add(aKeyChanger + MechList[i].MechName);
 
 		}
@@ -530,6 +525,14 @@ public class dataManager : MonoBehaviour {
 
 		               }
 		          ); 
+
+		keyMechNames.Sort (
+			delegate(string s1 , string s2) {
+
+			return s1.CompareTo (s2);
+
+		}
+		); 
 		}
 	
 	

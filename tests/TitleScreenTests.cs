@@ -11,7 +11,7 @@ public class TitleScreenTests
 	readonly Dictionary<string, GUIElement> ui = new Dictionary<string, GUIElement>();
 	readonly Vector3 monitor = new Vector3(2, 1, -3);
 
-	/// <summary>The scene's part: camera, camera points, the screen's GUI, the fade prefab, two mechs, the missions.</summary>
+	/// <summary>The scene's part: camera, camera points, the screen's GUI, the fade prefab, two mechs (asset files in another order than their names), the missions.</summary>
 	void Open()
 	{
 		new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
@@ -32,9 +32,9 @@ public class TitleScreenTests
 		Add(Scene.Texts(panel, "gui_playernam_input", "gui_profilecreation_alertmsg"));
 		Add(Scene.Textures(ui["gui_msgbox_msg"].transform, "gui_msgbox_btnConfirm", "gui_msgbox_btnCancel"));
 		Scene.Prefab("GUIAssets/gui_fadeToBlack", typeof(GUITexture));
-		foreach (var (name, cost) in new[] { ("Alpha", 0), ("Brute", 500) })
+		foreach (var (file, name, cost) in new[] { ("Mk1", "Brute", 500), ("Mk2", "Alpha", 0) })
 		{
-			MechInfo mech = Scene.Asset<MechInfo>("Units/Mech/" + name);
+			MechInfo mech = Scene.Asset<MechInfo>("Units/Mech/" + file);
 			mech.MechName = name;
 			mech.MechUnlockCost = cost;
 		}
@@ -158,8 +158,12 @@ public class TitleScreenTests
 		Assert.Equal("corridor", Application.loadedLevelName);
 		Assert.Equal(1, data.CurrentSlot);
 		Assert.Equal(new[] { "Brute" }, data.getUnlockedMechList().Select(m => m.MechName));
+		Assert.Equal(new[] { 0, 1 }, new[] { 0, 1 }.Select(i => data.getMechLockInformation(i)));
+		data.unlockMech("Alpha");
+		Assert.Equal(new[] { "Brute", "Alpha" }, data.getUnlockedMechList().Select(m => m.MechName));
 		Assert.Equal(2, data.getMissionID());
 		Assert.False(data.NeedTutorial);
+		Assert.False(data.isProfileNew(1));
 	}
 
 	[Fact]
