@@ -422,7 +422,8 @@ public class _mechbay : MonoBehaviour {
 			}//if
 
 			// The unlock button only responds while the selected mech is locked.
-			// messageBoxOperation clears isLocked, and only toggleUnlockButton sets it again.
+			// messageBoxOperation clears isLocked while the box is shown, and toggleUnlockButton
+			// reads it again once a choice is made.
 			if(isLocked){
 				if(gui_btn_unlockmech.HitTest(touch.position) && (touch.phase == TouchPhase.Began)){
 					checkRP();
@@ -590,6 +591,7 @@ public class _mechbay : MonoBehaviour {
 	/// </summary>
 	void messageBoxOperation(){	
 		string amechname = mechlist[chosenmechindex].MechName;
+		isLocked = false;
 
 		switch (amsgboxAction){
 		case msgboxAction.Buy :
@@ -611,9 +613,9 @@ public class _mechbay : MonoBehaviour {
 			MsgboxIsOn = false;
 			amsgboxAction = msgboxAction.None;
 						hasMadeDecision = true;
+			toggleUnlockButton();
 			break;
 		}
-		isLocked = false;
 	}// Method : messageboxOpeation
 
 	void getMechList(){

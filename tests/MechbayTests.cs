@@ -139,6 +139,9 @@ public class MechbayTests
 		Press("gui_msgbox_btn_ok");
 		Assert.False(gui["gui_msgbox"].gameObject.activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("S01_Charlie"));
+		Press("gui_unlockbtn");
+		Assert.True(gui["gui_msgbox"].gameObject.activeSelf);
+		Press("gui_msgbox_btn_ok");
 
 		Press("gui_mbay_L_scroll");
 		Scene.Tap(thumbs[1]);
@@ -150,6 +153,9 @@ public class MechbayTests
 		Assert.True(locks[1].enabled);
 		Assert.Equal(200, PlayerPrefs.GetInt("playerRP_0"));
 		Assert.Equal("200", Text("gui_rpvalue"));
+		Press("gui_unlockbtn");
+		Assert.Equal("Confirm Unlock ? ", Text("gui_msgtext"));
+		Assert.True(gui["gui_msgbox"].gameObject.activeSelf);
 	}
 
 	[Fact]
