@@ -9,6 +9,7 @@ public class _bld_E_Amount : _bldBehavior {
 	private string EnemyWeaponTag;
 	private Side mySide;
 	private dataManager adatamanager;
+	bool destroyed;
 		
 	/// <summary>
 	/// The energy income is added on creation and must be removed again on destruction so totals
@@ -50,10 +51,9 @@ public class _bld_E_Amount : _bldBehavior {
 	public override void ApplyDamage (int damage) 
 	{
 		BuildingHealth -= damage;
-		// Every hit at or below zero repeats this branch until the object is actually destroyed at
-		// frame end, so income can be deducted more than once.
-		if(BuildingHealth <= 0)
+		if(BuildingHealth <= 0 && !destroyed)
 		{
+			destroyed = true;
 			DeductAmount();
 			if(mySide == Side.AI)
 			{ BattleControl.AIbuildingDestroyed();

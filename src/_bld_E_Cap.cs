@@ -10,6 +10,7 @@ public class _bld_E_Cap : _bldBehavior {
 	
 	private Side mySide;
 	private dataManager adatamanager;
+	bool destroyed;
 
 	/// <summary>
 	/// Capacity is added per side when built and taken back in DeductCap when destroyed.
@@ -55,8 +56,9 @@ public class _bld_E_Cap : _bldBehavior {
 		BuildingHealth -= damage;
 		// AI destruction is reported before the capacity is removed; the sound rule matches the
 		// other resource buildings.
-		if(BuildingHealth <= 0)
+		if(BuildingHealth <= 0 && !destroyed)
 		{
+			destroyed = true;
 			if(mySide==Side.AI)
 			{
 				

@@ -9,6 +9,7 @@ public class _bld_M_Amount : _bldBehavior {
 	
 	private Side mySide;
 	private dataManager adataManager;
+	bool destroyed;
 
 	
 	/// <summary>
@@ -41,10 +42,9 @@ public class _bld_M_Amount : _bldBehavior {
 	public override void ApplyDamage (int damage) 
 	{
 		BuildingHealth -= damage;
-		// Further hits after health reaches zero in the same frame run this branch again and
-		// deduct the income again.
-		if(BuildingHealth <= 0)
+		if(BuildingHealth <= 0 && !destroyed)
 		{
+			destroyed = true;
 			if(mySide==Side.AI)
 			{
 				BattleControl.AIbuildingDestroyed();

@@ -46,8 +46,9 @@ public class _bld_M_Cap : _bldBehavior {
 		
 		// AI losses are reported to the battle control before capacity is removed; the camera side
 		// decides whether the explosion sound plays.
-		if(BuildingHealth <= 0)
+		if(BuildingHealth <= 0 && !destroyed)
 		{
+			destroyed = true;
 			if(mySide==Side.AI)
 			{
 				BattleControl.AIbuildingDestroyed();

@@ -181,22 +181,27 @@ public class AiCombatTests
 		Battle();
 		Assert.Equal(30, Ai("AIMaterial").getAddAount()); // the AI's mine adds 10
 		string[] names = { "Mine", "PowerPlant", "Warehouse", "Battery" };
-		for (int i = 0; i < 4; i++)
-			new BuildingPlacement().placeBuilding(BattleFixture.Buildings[names[i]], new Vector3(-100, 0, 100 * i - 100), Side.Player, false, false);
+		for (int i = 0; i < 8; i++)
+			new BuildingPlacement().placeBuilding(BattleFixture.Buildings[names[i % 4]], new Vector3(-100 * (1 + i / 4), 0, 100 * (i % 4) - 100), Side.Player, false, false);
 		Host.Frames(3);
-		Assert.Equal("500/1500", BattleFixture.Text("txt_MaterialAmount").text);
-		Assert.Equal("300/1500", BattleFixture.Text("txt_EnergyAmount").text);
+		Assert.Equal("500/2000", BattleFixture.Text("txt_MaterialAmount").text);
+		Assert.Equal("300/2000", BattleFixture.Text("txt_EnergyAmount").text);
 		Host.Run(3.1f);
-		Assert.Equal("530/1500", BattleFixture.Text("txt_MaterialAmount").text);
-		Assert.Equal("330/1500", BattleFixture.Text("txt_EnergyAmount").text);
+		Assert.Equal("540/2000", BattleFixture.Text("txt_MaterialAmount").text);
+		Assert.Equal("340/2000", BattleFixture.Text("txt_EnergyAmount").text);
 
-		foreach (string name in names) Shoot(One(name + "_b(Clone)"), Side.AI, 1000);
-		Shoot(One("Mine_r(Clone)"), Side.Player, 1000);
+		foreach (string name in names.Select(n => n + "_b(Clone)").Append("Mine_r(Clone)"))
+		{
+			_bldBehavior building = Named(name)[0].GetComponent<_bldBehavior>();
+			building.ApplyDamage(1000); // two shots land in one frame
+			building.ApplyDamage(1000);
+		}
+		Host.Frame();
 		Assert.Equal(20, Ai("AIMaterial").getAddAount());
-		Assert.Equal("530/1000", BattleFixture.Text("txt_MaterialAmount").text);
+		Assert.Equal("540/1500", BattleFixture.Text("txt_MaterialAmount").text);
 		Host.Run(3.1f);
-		Assert.Equal("550/1000", BattleFixture.Text("txt_MaterialAmount").text);
-		Assert.Equal("350/1000", BattleFixture.Text("txt_EnergyAmount").text);
+		Assert.Equal("570/1500", BattleFixture.Text("txt_MaterialAmount").text);
+		Assert.Equal("370/1500", BattleFixture.Text("txt_EnergyAmount").text);
 	}
 
 	[Fact]
