@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// One-shot helper that picks a building type and model, pays for it, finds a spot and places it.
+/// One-shot helper that picks a building type and model, finds a spot, pays for it and places it.
 /// </summary>
 public class createBuilding {
 
@@ -53,14 +53,12 @@ public class createBuilding {
 
 		getBuildType();
 		getSelectedBuilding();
-		// Material is deducted before a spot is sought, so the cost is still spent when no place
-		// is free.
+		getBuildableArea();//based on selected building
+		if(!hasPlaceToBuild)return;
+
 		hasResource = abehavior.DeductCurrentMaterial(selectedBuilding.BuildingCost);
 
 		if(!hasResource)return;
-
-		getBuildableArea();//based on selected building
-		if(!hasPlaceToBuild)return;
 		BuildingOperation();
 
 	}

@@ -57,11 +57,10 @@ public class mechBuilding {
 		getTypeofMechToBuild();
 		getMechToBuild();
 		selectEmptyMechbay ();
-		// Payment happens even when no bay is free, since canBuild is checked only afterwards.
+		if(!canBuild)return;
 		hasResource = abehavior.DeductCurrentMaterial(MechCost);
 
 		if(!hasResource)return;
-		if(!canBuild)return;
 		buildMech();
 	}
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -90,9 +91,26 @@ public class AiCombatTests
 	public void TheAiPaysForABuildingAndItRisesOnAFreeBuildableSpot()
 	{
 		Battle();
-		Rolls(101, 0, 75, 101, 0, 60, 101, 51, 90, 2, 1, 1, 3, 0, 0); // build a building: the power plant, first free spot
+		int[] powerPlant = { 101, 0, 75, 101, 0, 60, 101, 51, 90, 2, 1, 1, 3, 0, 0 }; // build a building: the power plant, first free spot
+		var taken = new List<GameObject>();
+		foreach (Vector3 spot in BattleFixture.Data.getAIBuildablePos())
+		{
+			GameObject building = Scene.Make("taken");
+			building.tag = "AIBuilding";
+			building.transform.position = spot;
+			taken.Add(building);
+		}
+		Rolls(powerPlant);
 		Host.Run(6.9f);
 		int material = Ai("AIMaterial").getResources();
+		Host.Run(0.2f);
+		Assert.Equal(material, Ai("AIMaterial").getResources()); // the island is full: nothing is paid
+		Assert.Empty(Named("pfb_constructionyard(Clone)"));
+
+		taken.ForEach(Object.Destroy);
+		Rolls(powerPlant);
+		Host.Run(6.8f);
+		material = Ai("AIMaterial").getResources();
 		Host.Run(0.2f);
 		Assert.Equal(material - 100, Ai("AIMaterial").getResources());
 		GameObject yard = One("pfb_constructionyard(Clone)");
@@ -113,11 +131,18 @@ public class AiCombatTests
 		Battle();
 		Host.Run(2.1f); // each bay's starting mech is ready
 		_bld_Mechbay bay = Bay<_bld_Mechbay>(AiBay);
-		bay.MECH.GetComponent<_mech_behavior>().killMech();
 		Rolls(BuildMech);
 		Host.Run(4.8f);
-		Assert.True(bay.CanThisBuildMech);
 		int material = Ai("AIMaterial").getResources();
+		Host.Run(0.2f);
+		Assert.Equal(material, Ai("AIMaterial").getResources()); // the bay holds its mech: nothing is paid
+		Assert.Empty(Named("pfb_mechbuilding(Clone)"));
+
+		bay.MECH.GetComponent<_mech_behavior>().killMech();
+		Rolls(BuildMech);
+		Host.Run(6.8f);
+		Assert.True(bay.CanThisBuildMech);
+		material = Ai("AIMaterial").getResources();
 		Host.Run(0.2f);
 		Assert.Equal(material - 100, Ai("AIMaterial").getResources());
 		Assert.Equal(AiBay, One("pfb_mechbuilding(Clone)").transform.position);
