@@ -9,10 +9,10 @@ public class randomBackground  {
 	public void instanceRandomBackground(){
 
 		// The integer maximum is exclusive, giving 1 to 10. For example, 3 loads
-		// "battle_decor_03".
+		// "battle_decor_03" and 10 loads "battle_decor_10".
 		int index = Random.Range(1,11);
 
-		string path = "ArtAsset/battleDecor/battle_decor_0"+index.ToString();
+		string path = "ArtAsset/battleDecor/battle_decor_"+index.ToString("00");
 
 		GameObject toBeinstance = Resources.Load(path) as GameObject;
 

@@ -21,6 +21,10 @@ public class BattleSetupTests
 			BattleFixture.Texture("btn_bldMenuExtend").pixelInset);
 
 		Assert.Null(GameObject.Find("pfb_mission_01(Clone)"));
+		Assert.NotNull(GameObject.Find("battle_decor_08(Clone)"));
+		Random.seed = 8; // its first draw of 1 to 10 is 10
+		new randomBackground().instanceRandomBackground();
+		Assert.NotNull(GameObject.Find("battle_decor_10(Clone)"));
 		Assert.Equal("terraincollidable", GameObject.Find("terrain_Collidable(Clone)").tag);
 		Assert.Equal(7, Tagged("BuildableTile"));
 		Assert.Equal(2, Tagged("UnbuildableTile"));
