@@ -108,9 +108,7 @@ public class _corridorPage : MonoBehaviour {
 					scnName ="mechbay";
 				}
 				
-				// A touch over either button in any phase ends the choice; if it is not Began,
-				// animName stays unset when the clip is looked up.
-				if(btn_missionControl.HitTest(atouch.position)==true || btn_mechbay.HitTest(atouch.position)==true ) 
+				if((btn_missionControl.HitTest(atouch.position)==true || btn_mechbay.HitTest(atouch.position)==true) && atouch.phase==TouchPhase.Began) 
 				{
 					hasMadeDecision=true;
 					animLength=corridor.animation.GetClip(animName).length;

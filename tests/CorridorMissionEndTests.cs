@@ -74,6 +74,8 @@ public class CorridorMissionEndTests
 		GameObject root = Corridor();
 		Assert.Equal(384f, Gui("gui_corridor_frame(Clone)").pixelInset.width);
 
+		Scene.Tap(Gui(button), TouchPhase.Moved); // a finger slides onto the button
+		Assert.NotNull(GameObject.Find(button));
 		Scene.Tap(Gui(button), TouchPhase.Began);
 		Host.Frame();
 		Assert.True(root.animation.IsPlaying(scene));
