@@ -119,10 +119,9 @@ public class tut_Corridor : MonoBehaviour {
 			}
 		}	
 
-		// chg_currentSteps is never updated, so once the step leaves Introduction this block
-		// re-runs every frame, re-setting texture and layout.
 		if(chg_currentSteps != currentSteps)
 		{	
+			chg_currentSteps = currentSteps;
 			switch(currentSteps)
 			{
 				case TutSteps.Introduction:

@@ -100,6 +100,9 @@ public class CorridorMissionEndTests
 		{
 			Scene.Tap(Gui("btn_next"), TouchPhase.Began);
 			Assert.StartsWith(step, text.text);
+			Rect picture = Gui("Assistant_pic").pixelInset;
+			Host.Frame();
+			Assert.Equal(picture, Gui("Assistant_pic").pixelInset);
 		}
 		Scene.Tap(Gui("gui_btn_missionControl(Clone)"), TouchPhase.Began);
 		Host.Run(5);
