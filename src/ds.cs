@@ -48,7 +48,7 @@ public class ds : MonoBehaviour {
 
 			Vector3 newpos = Vector3.Slerp(as1, as2, H);
 
-			Vector3 dirpos = newpos - aobj.position;
+			Vector3 dirpos = newpos + center - aobj.position;
 
 			// Faces the step about to be taken; if the step is zero, LookRotation logs a warning.
 			aobj.rotation = Quaternion.LookRotation(dirpos);

@@ -34,7 +34,7 @@ public class testScript : MonoBehaviour {
 		if(Vector3.Distance(mechModel.transform.position,target.position) < 10){
 			mechModel.transform.LookAt(target);
 		}else{
-			Vector3 a = mechModel.transform.InverseTransformPoint(target.position);
+			Vector3 a = target.position - mechModel.transform.position;
 			// Flattened to yaw only, so the mech does not tilt toward a higher or lower target.
 			Quaternion AngleDeadAhead = Quaternion.LookRotation(new Vector3(a.x,0,a.z));
 			// Writes a world rotation into localRotation, which matches only for unparented mechs.

@@ -42,6 +42,6 @@ public class wepTestManager : MonoBehaviour
     {
         _assignWeaponBehavior AssignWepScript = new _assignWeaponBehavior ();
         // The launch point's root is passed as the firing object, and the side is always Player.
-        AssignWepScript.AssignWeaponBehavior ( model, aWeapon, targetModel, Side.Player, launchingPorint.root, null );
+        AssignWepScript.AssignWeaponBehavior ( model, aWeapon, targetModel, Side.Player, launchingPorint.root, targetModel.position );
     }
 }

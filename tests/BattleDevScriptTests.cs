@@ -48,7 +48,6 @@ public class BattleDevScriptTests
 	public void WepTestManagerClickFiresTheWeaponFromTheLaunchPointAtTheTargetModel()
 	{
 		BattleFixture.Start();
-		BattleFixture.Weapon.thisweaponbehavior = WeaponBehaviorType.Tracking;
 		GameObject origin = Scene.Make("originModel");
 		Transform spawn = Scene.Make("spawnpoint", origin.transform).transform;
 		spawn.position = new Vector3(0, 500, 0);
@@ -61,7 +60,7 @@ public class BattleDevScriptTests
 
 		Scene.Click(Vector2.zero);
 		GameObject shot = GameObject.FindGameObjectWithTag("FriendlyWeapon");
-		Assert.NotNull(shot.GetComponent<_wep_tracking>());
+		Assert.NotNull(shot.GetComponent<_wep_oneshot_straight>());
 		Host.Run(1);
 		Assert.Equal(new Vector3(0, 500, 200), shot.transform.position);
 	}

@@ -57,6 +57,7 @@ public class DevScriptTests
 		Host.Run(2.5f);
 		Assert.InRange(clone.position.x, 4.9f, 5.1f);
 		Assert.True(clone.position.y > 4f, "half way the missile is at the top of the arc");
+		Assert.True(Vector3.Angle(clone.forward, Vector3.right) < 5f, "it faces along its path");
 		Host.Run(3f);
 		Assert.True(Vector3.Distance(clone.position, target.position) < 0.01f);
 	}
@@ -69,9 +70,8 @@ public class DevScriptTests
 		cam.tag = "MainCamera";
 		cam.rotation = Quaternion.Euler(90, 0, 0);
 		At("ground", 0, 0, 0, typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(200, 1, 200);
-		// Straight ahead of the spawn point: a target off to the side is not reached, as the turn is toward its bearing
-		// relative to the mech, taken as a world rotation.
-		Transform target = At("target", 0, 0.5f, 40);
+		// 107 degrees to the right of the spawned mech's heading.
+		Transform target = At("target", 38, 0.5f, -12);
 		GameObject mech = Scene.Prefab("Mech");
 		Attach<testScript>(s => { s.mech = mech.transform; s.target = target; });
 
