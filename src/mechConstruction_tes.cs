@@ -38,6 +38,8 @@ public class mechConstruction_tes : MonoBehaviour
 				ASide  = Side.Player;
 				acontrol = FindObjectOfType (typeof(_battleCtrl_mk2)) as _battleCtrl_mk2;
 				GameObject camToggleObj = GameObject.Find ("gui_cameraToggle");
+				acamToggle = new CameraToggle ();
+				acamToggle.init (camToggleObj);
 
 
 				anewPlacement = new _mechPlacement ();
@@ -55,6 +57,8 @@ public class mechConstruction_tes : MonoBehaviour
 				abldtoggle = new buildingToggles ();
 				acreation = new BuildCreation ();
 				acreation.initBldCreation (adataManager);
+				anewTile = new TilePlacement ();
+				anewTile.InitTilePlacement (adataManager);
 				all_f_bldpos = adataManager.getFriendlyBuildablePos ();
 
 
@@ -99,7 +103,6 @@ public class mechConstruction_tes : MonoBehaviour
 				}
 
 				if (Input.GetKeyDown (KeyCode.H)) {
-						// acamToggle is never assigned in the code shown.
 						acamToggle.setTrackDestination (aiMbay [0].position);
 				}
 

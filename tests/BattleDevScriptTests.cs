@@ -86,7 +86,7 @@ public class BattleDevScriptTests
 	}
 
 	[Fact]
-	public void ScriptabletestKeysSetUpBuildLaunchAndShowDeployableTiles()
+	public void ScriptabletestKeysSetUpBuildLaunchShowAndHideTilesAndTrackTheAiBay()
 	{
 		BattleFixture.Start(level: -2, commandCentres: 1);
 		BattleFixture.Tap(new Vector3(0, 0, 100));
@@ -122,5 +122,12 @@ public class BattleDevScriptTests
 		Vector3[] tiles = GameObject.FindGameObjectsWithTag("BuildableTile").Select(t => t.transform.position).ToArray();
 		Assert.Equal(6, tiles.Length);
 		Assert.DoesNotContain(new Vector3(0, 0, 100), tiles);
+		Key(KeyCode.V);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("BuildableTile"));
+
+		Key(KeyCode.H);
+		Camera ai = BattleFixture.Cam("AI_Camera");
+		Assert.True(ai.enabled);
+		Assert.Equal(new Vector3(1750, ai.transform.position.y, -100), ai.transform.position);
 	}
 }
