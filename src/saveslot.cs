@@ -50,6 +50,7 @@ public class saveslot {
 				{
 					HasPickedASlot = true;
 					slotIndex = i;
+					isCreatingNew = gui_btnClear[i] == null;
 				}
 				
 			}

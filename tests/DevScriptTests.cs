@@ -251,12 +251,17 @@ public class DevScriptTests
 		Scene.Tap(boxes[2], TouchPhase.Began);
 		Assert.True(slots.isSlotPicked());
 		Assert.Equal(2, slots.getSlotIndex());
+		Assert.True(slots.ShouldCreateNewSave());
 		Assert.False(slots.HasClickedClrBtn());
 		slots.resetStatus();
 		Scene.Tap(GameObject.Find("gui_clrBtn_1").guiTexture, TouchPhase.Began);
 		Assert.True(slots.HasClickedClrBtn());
 		Assert.Equal(1, slots.getClearIndex());
 		Assert.False(slots.isSlotPicked());
+		slots.resetStatus();
+		Scene.Tap(boxes[1], TouchPhase.Began);
+		Assert.True(slots.isSlotPicked());
+		Assert.False(slots.ShouldCreateNewSave());
 	}
 
 	[Fact]
