@@ -526,13 +526,7 @@ public class dataManager : MonoBehaviour {
 		               }
 		          ); 
 
-		keyMechNames.Sort (
-			delegate(string s1 , string s2) {
-
-			return s1.CompareTo (s2);
-
-		}
-		); 
+		keyMechNames.Sort ();
 		}
 	
 	
