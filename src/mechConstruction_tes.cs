@@ -82,9 +82,8 @@ public class mechConstruction_tes : MonoBehaviour
 				if (Input.GetKeyUp (KeyCode.T)) {
 						getRandomAtkPos ();
 
-						// Uses the first three AI bays and positions without bounds checks, so at
-						// least three of each must exist.
-						for (int i = 0; i < 3; i++) {
+						// Uses up to the first three AI bays, as many as there are free positions.
+						for (int i = 0; i < 3 && i < abay.Count && i < deployablePos.Count; i++) {
 
 			_transportlauncher anewlaunch = new _transportlauncher();
 			
@@ -153,9 +152,8 @@ public class mechConstruction_tes : MonoBehaviour
 				}
 
 
-				// Bay i gets deployable position i, so there must be at least as many positions as
-				// chosen bays.
-				for (int i=0; i<atklist.Count; i++) {
+				// Bay i gets deployable position i; bays beyond the free positions stay home.
+				for (int i=0; i<atklist.Count && i<deployablePos.Count; i++) {
 						atklist [i].setLaunchDesPos (deployablePos [i]);
 						atklist[i].LaunchMech();
 				}

@@ -113,6 +113,12 @@ public class BattleDevScriptTests
 		Assert.Equal("FriendlyMech", GameObject.Find("Scout_b(Clone)").tag);
 		Assert.Single(GameObject.FindGameObjectsWithTag("AIMech"), m => m.name == "Assult_r(Clone)");
 
+		var taken = BattleFixture.Data.getFriendlyBuildablePos().Select(p =>
+			{ var b = new GameObject("taken") { tag = "FriendlyBuilding" }; b.transform.position = p; return b; }).ToList();
+		Key(KeyCode.T);
+		Key(KeyCode.P);
+		Assert.Null(GameObject.FindGameObjectWithTag("AIAirForce"));
+		taken.ForEach(UnityEngine.Object.Destroy);
 		Key(KeyCode.P);
 		GameObject transport = GameObject.FindGameObjectWithTag("AIAirForce");
 		Assert.Equal(aiMech.transform.position + new Vector3(0, 250, -500), transport.transform.position);
@@ -129,5 +135,7 @@ public class BattleDevScriptTests
 		Camera ai = BattleFixture.Cam("AI_Camera");
 		Assert.True(ai.enabled);
 		Assert.Equal(new Vector3(1750, ai.transform.position.y, -100), ai.transform.position);
+		Key(KeyCode.T);
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("AIAirForce").Length);
 	}
 }
