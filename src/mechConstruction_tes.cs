@@ -67,8 +67,8 @@ public class mechConstruction_tes : MonoBehaviour
 		// Update is called once per frame
 		void Update ()
 		{
-				// Pressing C again appends the bays a second time and adds more placements.
-				if (Input.GetKeyUp (KeyCode.C)) {
+				// C sets up once; pressing it again would append the bays a second time.
+				if (Input.GetKeyUp (KeyCode.C) && !hasinit) {
 						init ();
 				}
 		
