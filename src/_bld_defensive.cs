@@ -39,6 +39,7 @@ public class _bld_defensive : _bldBehavior {
 	
 	Quaternion defaultRot;
 	Transform rotationBone;
+	bool destroyed;
 
 	#region init, get range, assign variables
 	public override void init (BuildingInfo abldinfo,Side aside, dataManager amanager) {
@@ -184,11 +185,12 @@ public class _bld_defensive : _bldBehavior {
 				float dist = Vector3.Distance(transform.position, currentarget.position);
 				
 				// Mechs leaving range are dropped here as well as in OnTriggerExit, since the exit
-				// trigger only handles mechs in transit.
+				// trigger only handles mechs in transit; the turret moves on to the next listed mech.
 				if(dist > range){
 					
-					hasTarget = false;
+					targetlist.Remove(currentarget);
 					currentarget = null;
+					assignNextMechTarget();
 					return;
 				}
 				
@@ -451,7 +453,8 @@ void GroundTracking () {
 		
 		bldHealth -= damage;
 		
-		if(bldHealth <=0){
+		if(bldHealth <=0 && !destroyed){
+			destroyed = true;
 			
 			bool isPlayerView = true;
 			

@@ -88,6 +88,29 @@ public class AiCombatTests
 	}
 
 	[Fact]
+	public void TheTurretMovesOnToTheNextMechInItsRangeAndFallsOnce()
+	{
+		Battle();
+		new BuildingPlacement().placeBuilding(BattleFixture.Buildings["MechBay"], Vector3.zero, Side.Player, false, false);
+		Host.Frames(2);
+		new _mechPlacement().initPlacement(BattleFixture.Mechs["Scout"], Bay<_bld_Mechbay>(Vector3.zero).transform, Side.Player);
+		Host.Run(2.1f);
+		_mech_behavior first = MechIn(FriendlyBay), second = MechIn(Vector3.zero);
+		first.transform.position = new Vector3(2000, 0, 200);
+		second.transform.position = new Vector3(2080, 0, 180);
+		Host.Run(0.5f);
+		first.transform.position = new Vector3(2000, 0, 250); // out of the turret's range of 120
+		Until(() => !second, 15);
+		Assert.True(first);
+
+		_bldBehavior turret = One("Turret_r(Clone)").GetComponent<_bldBehavior>();
+		turret.ApplyDamage(1000); // two shots land in one frame
+		turret.ApplyDamage(1000);
+		Host.Frame();
+		Assert.Equal(2, Named("exp_large(Clone)").Length); // the second mech's and the turret's
+	}
+
+	[Fact]
 	public void TheAiPaysForABuildingAndItRisesOnAFreeBuildableSpot()
 	{
 		Battle();
