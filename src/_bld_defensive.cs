@@ -91,6 +91,7 @@ public class _bld_defensive : _bldBehavior {
 		}
 		
 		bldDefType = abldinfo.BuildingDefensiveType;
+		bldtype = abldinfo.BuildingType;
 		
 		bldHealth = abldinfo.BuildingHealth;
 		
