@@ -45,6 +45,8 @@ public class AILaunchMissile{
 
 		// May lower launchCount to the number of targets found, including to zero.
 		getTarget();
+		if(launchCount == 0)
+			return ;
 		
 		bool celings  = anAI.DeductCurrentEnergy(missileAtkCost);
 		

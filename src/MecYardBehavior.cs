@@ -55,9 +55,10 @@ public class MecYardBehavior : MonoBehaviour {
 	{
 		
 		// If the bay is destroyed mid-build, the unfinished mech is removed too; killThis destroys
-		// this object, but the rest of this frame still runs.
+		// this object at the end of the frame, so the build stops here.
 		if (MbayModel == null) {
 						killThis ();
+						return;
 				}
 		
 		if (atimer.DoneTImeCounting() == false) {
