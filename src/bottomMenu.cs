@@ -150,6 +150,12 @@ public class bottomMenu{
 				anewBldMenu.BuildingOrMech = Battle_BldMenu_Status.None;
 				previousBldmnu = Battle_BldMenu_Status.None;
 				anOffensiveManager.AttackWith =  OffensvieType.none;
+				// The change check below is skipped while closed, so a chosen attack is cancelled here.
+				if(previousOffensiveType != OffensvieType.none)
+				{
+					previousOffensiveType = OffensvieType.none;
+					anOffensiveManager.CancelAttack();
+				}
 				hasOnGoingOperation = false;
 				// Runs after the selections are cleared so closeBuildMenu sees both as none and
 				// restores the default camera.
@@ -251,9 +257,9 @@ public class bottomMenu{
 			if(anOffensiveManager.AttackWith == OffensvieType.none)
 			{
 				anOffensiveManager.CancelAttack();
-				hasOnGoingOperation = false;
 				if(anewBldMenu.BuildingOrMech == Battle_BldMenu_Status.None)
 				{
+					hasOnGoingOperation = false;
 					fadeall();
 				}
 			}

@@ -42,6 +42,23 @@ public class PlayerActionTests
 	}
 
 	[Fact]
+	public void ABuildOrClosingTheMenuEndsAChosenAttack()
+	{
+		Battle();
+		BattleFixture.Tap("btn_attack");
+		BattleFixture.Tap("btn_buildBuilding"); // still an operation, so the island buttons wait
+		BattleFixture.Tap("btn_toggleAIIsland");
+		Assert.False(BattleFixture.Cam("AI_Camera").enabled);
+		BattleFixture.Tap("btn_attack");
+		BattleFixture.Tap(Silo);
+		BattleFixture.Tap("btn_bldMenuExtend");
+		Assert.False(Shown("btn_cancelattack"));
+		Tagged("FriendlyBuilding").Single(b => b.transform.position == Silo).GetComponent<_bld_offensive>().ApplyDamage(200);
+		Host.Frame(); // a silo about to fire takes no damage
+		Assert.DoesNotContain(Tagged("FriendlyBuilding"), b => b.transform.position == Silo);
+	}
+
+	[Fact]
 	public void ABuildingIsPaidForPlacedAsAYardAndReplacedByItsTypeAfterItsBuildTime()
 	{
 		_battleCtrl_mk2 ctrl = Battle();
