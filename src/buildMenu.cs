@@ -508,6 +508,7 @@ public class buildMenu
 		
 		MechInfo theMech = mechlist[selectedIndex];
 		aBuildCreation.createTempMech(theMech,apos);
+		chg_selectedIndex = selectedIndex;
 	}
 	
 	private void createMech()
@@ -554,6 +555,7 @@ public class buildMenu
 		bldlist = aBuildCreation.getBuildingOfType(currentBldType);
 		BuildingInfo theBld = bldlist[selectedIndex];
 		aBuildCreation.createTmpBuilding(theBld,apicker.getPickedPosition());
+		chg_selectedIndex = selectedIndex;
 		
 	}
 	

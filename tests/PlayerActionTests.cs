@@ -127,6 +127,27 @@ public class PlayerActionTests
 		Assert.Equal(MechStatus.Idling, bay.MECH.GetComponent<_mech_behavior>().MECHSTATUS);
 	}
 
+	static bool Preview(string model) { return GameObject.FindGameObjectWithTag("tmpBlds").transform.Find(model + "_b(Clone)") != null; }
+
+	[Fact]
+	public void ThePreviewFollowsTheThumbnailPickedAfterIt()
+	{
+		Battle();
+		BattleFixture.Mechs["Assult"].mechtype = MechTypeList.Scout;
+		BattleFixture.Tap("btn_buildBuilding");
+		BattleFixture.Tap("bld_thumbnail_02"); // MechBay, MissileSilo
+		BattleFixture.Tap(NewBay);
+		BattleFixture.Tap("bld_thumbnail_01");
+		Assert.True(Preview("MechBay"));
+		BattleFixture.Tap(NewBay);
+		Host.Run(1.1f);
+		BattleFixture.Tap("btn_buildMech");
+		BattleFixture.Tap("bld_thumbnail_02"); // Assult, Scout
+		BattleFixture.Tap(NewBay);
+		BattleFixture.Tap("bld_thumbnail_01");
+		Assert.True(Preview("Assult"));
+	}
+
 	static readonly Vector3 Mine = new Vector3(1900, 0, -100);
 
 	[Fact]
