@@ -495,6 +495,8 @@ public class buildMenu
 		
 		List<MechInfo> mechlist;
 		mechlist = aBuildCreation.getMechOfType(currentMechType);
+		// A type with no unlocked mech has nothing to preview.
+		if(mechlist.Count==0)return;
 		
 		GameObject bld = apicker.getSelectedBuilding();
 		// No picked mechbay means there is nowhere to spawn, so the menu closes instead of
@@ -513,12 +515,14 @@ public class buildMenu
 	
 	private void createMech()
 	{
-		if(apicker.getSelectedBuilding().transform==null)
+		if(apicker.getSelectedBuilding()==null)
 		{
 			hideBldMenu();
 			return;	
 		}
 		
+		// A preview kept from another type may be confirmed while this type has no unlocked mech.
+		if(aBuildCreation.getMechOfType(currentMechType).Count==0)return;
 		// Material is deducted before the mech is created; on failure nothing is built and the
 		// preview stays for another attempt.
 		bool enoughMaterial = currentBattleCtrl.DeductCurrentMaterial(currentCost);

@@ -130,10 +130,10 @@ public class PlayerActionTests
 	static bool Preview(string model) { return GameObject.FindGameObjectWithTag("tmpBlds").transform.Find(model + "_b(Clone)") != null; }
 
 	[Fact]
-	public void ThePreviewFollowsTheThumbnailPickedAfterIt()
+	public void ThePreviewFollowsTheThumbnailPickedAfterItAndAnEmptyMechTypeBuildsNothing()
 	{
-		Battle();
-		BattleFixture.Mechs["Assult"].mechtype = MechTypeList.Scout;
+		_battleCtrl_mk2 ctrl = Battle();
+		BattleFixture.Mechs["Assult"].mechtype = BattleFixture.Mechs["Siege"].mechtype = MechTypeList.Scout;
 		BattleFixture.Tap("btn_buildBuilding");
 		BattleFixture.Tap("bld_thumbnail_02"); // MechBay, MissileSilo
 		BattleFixture.Tap(NewBay);
@@ -142,10 +142,18 @@ public class PlayerActionTests
 		BattleFixture.Tap(NewBay);
 		Host.Run(1.1f);
 		BattleFixture.Tap("btn_buildMech");
-		BattleFixture.Tap("bld_thumbnail_02"); // Assult, Scout
+		BattleFixture.Tap("btn_mech_siegemech"); // none left of its type
+		BattleFixture.Tap(NewBay);
+		BattleFixture.Tap("btn_buildBuilding"); // and back, to start the mech menu afresh
+		BattleFixture.Tap("btn_buildMech");
+		BattleFixture.Tap("bld_thumbnail_02"); // Assult, Scout, Siege
 		BattleFixture.Tap(NewBay);
 		BattleFixture.Tap("bld_thumbnail_01");
 		Assert.True(Preview("Assult"));
+		BattleFixture.Tap("btn_mech_siegemech");
+		int material = ctrl.getCurrentMaterial();
+		BattleFixture.Tap(GameObject.FindGameObjectWithTag("tmpBlds").transform.position);
+		Assert.Equal(material, ctrl.getCurrentMaterial());
 	}
 
 	static readonly Vector3 Mine = new Vector3(1900, 0, -100);
