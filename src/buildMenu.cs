@@ -175,6 +175,8 @@ public class buildMenu
 			{
 				chg_currentBldType = currentBldType;
 				selectedIndex = 0;
+				// No index matches, so a placed preview is replaced by the new category's first.
+				chg_selectedIndex = -1;
 				setSelectionFrame();
 				
 				getBuildingThumbnails();
@@ -239,6 +241,7 @@ public class buildMenu
 			{
 				chg_currentMechType = currentMechType;
 				selectedIndex = 0;
+				chg_selectedIndex = -1;
 				setSelectionFrame();
 				getMechThumbnails();
 				getMechDetails();

@@ -138,6 +138,9 @@ public class PlayerActionTests
 		BattleFixture.Tap("bld_thumbnail_02"); // MechBay, MissileSilo
 		BattleFixture.Tap(NewBay);
 		BattleFixture.Tap("bld_thumbnail_01");
+		BattleFixture.Tap("btn_building_Denfensive");
+		Assert.True(Preview("Turret"));
+		BattleFixture.Tap("btn_building_offensive");
 		Assert.True(Preview("MechBay"));
 		BattleFixture.Tap(NewBay);
 		Host.Run(1.1f);
