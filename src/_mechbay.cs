@@ -374,8 +374,8 @@ public class _mechbay : MonoBehaviour {
 			foreach(GUITexture mesh in gui_mechthumbnails){
 				// Unlike the buttons below, a thumbnail reacts in any touch phase. Holding a
 				// finger on it selects it and plays the sound every frame. If several thumbnails
-				// hit, the last one in list order wins.
-				if(mesh.HitTest(touch.position)){
+				// hit, the last one in list order wins. Slots past the class's mechs do not react.
+				if(mesh.HitTest(touch.position) && gui_mechthumbnails.IndexOf(mesh) < mechlist.Count){
 					
 					chosenmechindex = gui_mechthumbnails.IndexOf(mesh);
 

@@ -303,11 +303,12 @@ public class tut_mechbay : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// If no icon is hit, index keeps its previous value (0 at first), so that mech is shown again.
+	/// If no icon of a listed mech is hit, index keeps its previous value (0 at first), so that mech
+	/// is shown again.
 	/// </summary>
 	void MechSelectionOperation(Vector3 position){
 		foreach (GUITexture t in mechIcons) {
-			if(t.HitTest(position)){
+			if(t.HitTest(position) && mechIcons.IndexOf(t) < CurrentMechList.Count){
 				index = mechIcons.IndexOf(t);
 			}
 		}

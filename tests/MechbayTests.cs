@@ -102,6 +102,8 @@ public class MechbayTests
 		Assert.True(gui["gui_unlockcostvalue"].enabled);
 		Assert.Null(GameObject.Find("Alpha(Clone)"));
 		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("Bravo(Clone)").transform.position);
+		Scene.Tap(thumbs[2]); // an empty slot
+		Assert.Equal("Bravo", Text("gui_mechname"));
 
 		Press("gui_mechinformationtoggle");
 		Assert.False(gui["gui_mechdescriptionframe"].enabled || gui["gui_mechdescriptiontext"].enabled);
@@ -224,6 +226,8 @@ public class MechbayTests
 		Host.Frame();
 		Assert.Null(GameObject.Find("Alpha(Clone)"));
 		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("Bravo(Clone)").transform.position);
+		Scene.Tap(thumbs[2]); // an empty slot
+		Assert.NotNull(GameObject.Find("Bravo(Clone)"));
 
 		for (int i = 0; i < 7; i++) Scene.Tap(Tut("btn_next"), TouchPhase.Began);
 		Assert.StartsWith("And this button here will start", ((GUIText)Tut("tut_text")).text);
