@@ -128,12 +128,12 @@ public class tut_battle : MonoBehaviour
 
 	void Update(){
 		// Only the first touch is read, and only in its Began phase, so a held finger advances one
-		// step, not one step per frame. When btn_next is disabled, its HitTest is still checked.
-		// The waiting steps rely on the polling blocks further down instead.
+		// step, not one step per frame. A hidden btn_next does not react, so the waiting steps
+		// move on only through the polling blocks further down.
 		if(Input.touchCount > 0){
 			Touch aTouch = Input.touches[0];
 			if(btn_next.HitTest(aTouch.position))
-				if(aTouch.phase == TouchPhase.Began)
+				if(aTouch.phase == TouchPhase.Began && btn_next.enabled)
 			{
 				// Each tap moves exactly one step forward through TutSteps in declaration order.
 				// Nothing moves past exit, so further taps after the exit step do nothing.

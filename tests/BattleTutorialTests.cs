@@ -57,6 +57,8 @@ public class BattleTutorialTests
 			Host.Frames(3);
 			Assert.StartsWith(w.msg, Msg);
 			Assert.False(NextButton.enabled);
+			Next(1); // where the hidden Next sits
+			Assert.StartsWith(w.msg, Msg);
 			w.act();
 			Host.Frame();
 			Assert.True(NextButton.enabled);
