@@ -65,7 +65,7 @@ public class _endScnCtrl : MonoBehaviour {
 		
 	}
 	
-	void FixedUpdate()
+	void Update()
 	{
 		Vector3 ? atouchPoint =null;
 		// Only the first touch is read, and only when it lifts, so a held finger does not repeat.
