@@ -292,7 +292,7 @@ public class tut_Corridor : MonoBehaviour {
 		
 		//AssistantPicture
 		//Get Ratio
-		float ass_assetratio = ass_pic.pixelInset.width/ass_pic.pixelInset.height;
+		float ass_assetratio = ass_pic.pixelInset.height/ass_pic.pixelInset.width;
 		//SetWidth
 		float ass_width = Screen.width*0.15f;
 		//Set Height

@@ -353,10 +353,8 @@ public class tut_mechbay : MonoBehaviour {
 		tut_text.text = msg;
 		
 		//Assistant pic
-		float ass_ratio = ass_pic.pixelInset.width / ass_pic.pixelInset.height;
+		float ass_ratio = ass_pic.pixelInset.height / ass_pic.pixelInset.width;
 		float ass__width = Screen .width * 0.15f;
-		// Here width is multiplied by width/height, the inverse of the other elements. It only
-		// keeps the aspect for square art.
 		float ass__height = ass__width * ass_ratio;
 		float ass__Posx = (pixel__Posx + pixel__width ) * AIM_PosX_offset;
 		float ass__Posy = (pixel__Posy + pixel__height) * AIM_PosY_offset;

@@ -228,7 +228,7 @@ public class tut_missionCtrl : MonoBehaviour {
 		tut_text.text = msg;
 		
 		//Assistant pic
-		float ass_ratio = ass_pic.pixelInset.width / ass_pic.pixelInset.height;
+		float ass_ratio = ass_pic.pixelInset.height / ass_pic.pixelInset.width;
 		float ass__width = Screen .width * 0.15f;
 		float ass__height = ass__width * ass_ratio;
 		float ass__Posx = (pixel__Posx + pixel__width ) * AIM_PosX_offset;

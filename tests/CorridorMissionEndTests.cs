@@ -101,6 +101,7 @@ public class CorridorMissionEndTests
 			Scene.Tap(Gui("btn_next"), TouchPhase.Began);
 			Assert.StartsWith(step, text.text);
 			Rect picture = Gui("Assistant_pic").pixelInset;
+			Assert.Equal(picture.width / 2, picture.height); // the art's aspect
 			Host.Frame();
 			Assert.Equal(picture, Gui("Assistant_pic").pixelInset);
 		}
@@ -154,6 +155,7 @@ public class CorridorMissionEndTests
 		{
 			Scene.Tap(Gui("btn_next"), TouchPhase.Began);
 			Assert.StartsWith(step, text.text);
+			Assert.Equal(Gui("Assistant_pic").pixelInset.width / 2, Gui("Assistant_pic").pixelInset.height);
 		}
 		Scene.Tap(At("trigger_factory"), TouchPhase.Began);
 		Assert.Equal("mechbay", Application.loadedLevelName);

@@ -219,6 +219,8 @@ public class MechbayTests
 	{
 		Bay(0, true);
 		Assert.StartsWith("This is Mechbay", ((GUIText)Tut("tut_text")).text);
+		Rect picture = ((GUITexture)Tut("Assistant_pic")).pixelInset;
+		Assert.Equal(picture.width / 2, picture.height); // the art's aspect
 		Scene.Tap(Tut("btn_next"), TouchPhase.Began);
 		Scene.Tap(Tut("btn_next"), TouchPhase.Began);
 		Assert.StartsWith("You can choose which mech", ((GUIText)Tut("tut_text")).text);
