@@ -544,6 +544,7 @@ public class dataManager : MonoBehaviour {
 		keyMechNames = new List<string> ();
 		
 		MechList= new List<MechInfo>();
+		UnlockedMechsList = new List<MechInfo> ();
 		
 		Object[] sourceArray = Resources.LoadAll ("Units/Mech");
 		
@@ -587,7 +588,6 @@ public class dataManager : MonoBehaviour {
 				
 		for(int k=0;k<MechList.Count;k++)
 		{
-			// UnlockedMechsList is not cleared first, so repeated calls append duplicates.
 			if(getMechLockInformation(k)==1)
 			{
 				UnlockedMechsList.Add(MechList[k]);
