@@ -600,7 +600,7 @@ public class OffensiveManager {
     /// Puts queued bays and their mechs back to launchable and idle. It must run before
     /// CancelAttack, which clears LaunchingMbay.
     /// </summary>
-    void cancelMechLaunch()
+    public void cancelMechLaunch()
     {
 
         foreach (GameObject amechbayobj in LaunchingMbay)

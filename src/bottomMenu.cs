@@ -154,6 +154,7 @@ public class bottomMenu{
 				if(previousOffensiveType != OffensvieType.none)
 				{
 					previousOffensiveType = OffensvieType.none;
+					anOffensiveManager.cancelMechLaunch();
 					anOffensiveManager.CancelAttack();
 				}
 				hasOnGoingOperation = false;
@@ -256,6 +257,7 @@ public class bottomMenu{
 			previousOffensiveType = anOffensiveManager.AttackWith;
 			if(anOffensiveManager.AttackWith == OffensvieType.none)
 			{
+				anOffensiveManager.cancelMechLaunch();
 				anOffensiveManager.CancelAttack();
 				if(anewBldMenu.BuildingOrMech == Battle_BldMenu_Status.None)
 				{

@@ -56,6 +56,10 @@ public class PlayerActionTests
 		Tagged("FriendlyBuilding").Single(b => b.transform.position == Silo).GetComponent<_bld_offensive>().ApplyDamage(200);
 		Host.Frame(); // a silo about to fire takes no damage
 		Assert.DoesNotContain(Tagged("FriendlyBuilding"), b => b.transform.position == Silo);
+		BattleFixture.Tap("btn_bldMenuExtend");
+		Launch(queueOnly: true);
+		BattleFixture.Tap("btn_bldMenuExtend");
+		Assert.Equal(MechStatus.Idling, BayAt(Bay).MECH.GetComponent<_mech_behavior>().MECHSTATUS);
 	}
 
 	[Fact]
@@ -205,7 +209,7 @@ public class PlayerActionTests
 
 	/// <summary>Launch, the first bay (its mech built by now), a drop tile, confirm: the mech is queued
 	/// and the cost shown; then Launch.</summary>
-	static void Launch()
+	static void Launch(bool queueOnly = false)
 	{
 		BattleFixture.Tap("btn_launchMech");
 		BattleFixture.Tap(Bay);
@@ -219,6 +223,7 @@ public class PlayerActionTests
 		Assert.Equal(MechStatus.PrepareToLaunch, mech.MECHSTATUS);
 		Assert.Same(mech.MechThumbnail, BattleFixture.Texture("launchgrp_01").texture);
 		Assert.Equal("200 Energy", BattleFixture.Text("gui_energycost").text);
+		if (queueOnly) return;
 		BattleFixture.Tap("btn_launch");
 	}
 
