@@ -109,6 +109,7 @@ public class OptionCtrl {
             if (OptionMenuIsOn)
             {
                 hideOptionMenu();
+                hideMsgbox();
                 OptionMenuIsOn = false;
                 OptionIsRunning = false;
                 Debug.Log("HIDE Option!");
@@ -139,7 +140,7 @@ public class OptionCtrl {
         }
 
         //decisions made when the option menu is ON
-        if (OptionMenuIsOn && btn_cancel.HitTest(actualpos)) // press cancel to escape
+        if (OptionMenuIsOn && !MsgIsOn && btn_cancel.HitTest(actualpos)) // press cancel to escape
         {
             hideOptionMenu();
             OptionIsRunning = false;

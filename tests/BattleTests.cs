@@ -217,4 +217,20 @@ public class BattleTests
 		Assert.False(Shown("objectives_text_01"));
 		Assert.False(Shown("btn_option_cancel"));
 	}
+
+	[Fact]
+	public void TheConfirmBoxIgnoresTheHiddenCancelAndClosesWithTheMenu()
+	{
+		_battleCtrl_mk2 ctrl = InProgress();
+		BattleFixture.Tap("btn_optionToggle");
+		BattleFixture.Tap("btn_surrender");
+		BattleFixture.Tap("btn_option_cancel");
+		Assert.Equal(GameStatus.Pause, ctrl.getGameStatus());
+		Assert.True(Shown("optionMsgboxframe"));
+
+		BattleFixture.Tap("btn_optionToggle");
+		Assert.Equal(GameStatus.InProgress, ctrl.getGameStatus());
+		BattleFixture.Tap("btn_optionConfirm");
+		Assert.Equal("defaultBattle", Application.loadedLevelName);
+	}
 }
