@@ -194,9 +194,11 @@ public class _battleCtrl_mk2 : MonoBehaviour {
 			{
 				
 				// Example: with unlocked level 4, tempVar is 5, so nothing is unlocked and the end
-				// scene loads instead of the corridor.
-				if(avictoryStatus==VictoryStatus.Win)
+				// scene loads instead of the corridor. The flag unlocks once, though the steps go on
+				// until the load takes effect.
+				if(avictoryStatus==VictoryStatus.Win && !hasUnlocked)
 				{
+					hasUnlocked=true;
 					int currentSlot = adataManager.CurrentSlot;
 					int unlockedLvl = adataManager.getPlayerUnlockedLvl(currentSlot); 
 					int tempVar=unlockedLvl+1;
@@ -658,5 +660,6 @@ public class _battleCtrl_mk2 : MonoBehaviour {
 	//End Won and Lost stuff
 	
 	bool IsFinalLvl;
+	bool hasUnlocked;
 	//Private variable End
 }

@@ -134,6 +134,7 @@ public class BattleTests
 		Host.Frames(10);
 		Assert.Equal(350, PlayerPrefs.GetInt("playerRP_0"));
 
+		Object.DontDestroyOnLoad(BattleFixture.Ctrl.gameObject); // steps go on as until a load takes effect
 		Leave();
 		Assert.Equal(1, PlayerPrefs.GetInt("unlockedLvl_0"));
 		Assert.Equal("Mission 1", BattleFixture.Data.getMissionName());
