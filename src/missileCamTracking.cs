@@ -100,6 +100,9 @@ public class missileCamTracking
                 float zpos = TrackTarget.transform.position.z - 350;
 
                 missileCam.transform.position = new Vector3(xpos, ypos, zpos);
+                // A live target cancels a shutdown timer started while it was missing.
+                startCamTimer = false;
+                endtimer.resetTimer();
             }
             else
             {

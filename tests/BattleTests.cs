@@ -118,6 +118,12 @@ public class BattleTests
 		Host.Run(2.1f);
 		Assert.False(missileCam.enabled);
 		Assert.False(BattleFixture.Texture("missile_tracking_frame").enabled);
+
+		BattleFixture.Ctrl.TurnOnMissileTrackinCam(); // no target yet, then one comes before two seconds
+		Host.Run(1);
+		BattleFixture.Ctrl.SetMissileTrackingTarget(new GameObject("next"));
+		Host.Run(1.5f);
+		Assert.True(missileCam.enabled);
 	}
 
 	[Fact]
