@@ -11,9 +11,8 @@ public class battleGUICollections {
 	
 	public void HideAllGUI()
 	{
-		// The list is rebuilt each call, so hiding twice in a row records nothing the second time
-		// and a later show restores nothing.
-		CurrentlyActiveGUI = new List<GUIElement>();
+		// The list adds up until ShowAllGUI empties it, so hiding twice in a row still restores
+		// what the first call hid.
 		GUIElement[] GUIBtn = Object.FindObjectsOfType(typeof(GUIElement)) as GUIElement[];
 		
 		foreach(GUIElement btn in GUIBtn)
@@ -35,5 +34,6 @@ public class battleGUICollections {
 		{
 			el.enabled = true;
 		}
+		CurrentlyActiveGUI.Clear();
 	}
 }

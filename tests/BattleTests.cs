@@ -202,6 +202,11 @@ public class BattleTests
 		Assert.Equal(GameStatus.InProgress, ctrl.getGameStatus());
 		Assert.False(Shown("btn_surrender"));
 		Assert.True(Shown("gui_materialBar"));
+		battleGUICollections gui = ctrl.getCurrentCollection();
+		gui.HideAllGUI();
+		gui.HideAllGUI();
+		gui.ShowAllGUI();
+		Assert.True(Shown("gui_materialBar"));
 
 		Scene.Tap(toggle);
 		BattleFixture.Tap("btn_surrender");
