@@ -55,9 +55,9 @@ public class swipeControl  {
 				// called while a finger is down.
 				Touch touch = Input.touches [0];
 		
-				// The start is taken only from a Stationary phase, so a swipe that never pauses
-				// keeps the previous start position.
-				if (touch.phase == TouchPhase.Stationary) {
+				// The start is taken where the finger comes down, so a swipe that never pauses
+				// still has its own start.
+				if (touch.phase == TouchPhase.Began) {
 						initPos = new Vector2 (touch.position.x, touch.position.y);
 				}
 		

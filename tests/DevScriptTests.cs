@@ -283,6 +283,13 @@ public class DevScriptTests
 		Host.Run(1f);
 		Assert.InRange(cam.position.x, -151f, -149f);
 		Assert.Equal(new Vector2(50, 0), new Vector2(cam.position.y, cam.position.z));
+
+		Attach<Owner>().tick = () => { if (Input.touchCount > 0) swipe.SwipeRoutineAndroid(); };
+		Scene.Tap(new Vector2(600, 300), TouchPhase.Began); // a quick swipe left, with no pause
+		Scene.Tap(new Vector2(300, 320));
+		Host.Run(1f);
+		Assert.InRange(cam.position.x, -151f, -149f);
+		Assert.InRange(cam.position.z, -151f, -149f);
 	}
 
 	[Fact]
