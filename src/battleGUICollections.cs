@@ -34,6 +34,6 @@ public class battleGUICollections {
 		{
 			el.enabled = true;
 		}
-		CurrentlyActiveGUI.Clear();
+		CurrentlyActiveGUI = new List<GUIElement>();
 	}
 }
