@@ -70,6 +70,7 @@ public class _mech_behavior : MonoBehaviour
 	bool canReturnBase;
 	bool needToRotate;
 	bool hasNottified;
+	bool isDead;
 	
 	bool canCheckForGround;
 	bool hasTouchedDown;
@@ -700,8 +701,9 @@ public class _mech_behavior : MonoBehaviour
 	{
 		mechHealth -= damage;
 
-		if (mechHealth <= 0)
+		if (mechHealth <= 0 && ! isDead)
 		{
+			isDead = true;
 			
 			// killMech clears hasMechbay only after deductHealth, so a kill still notifies the
 			// bay.
@@ -1085,8 +1087,8 @@ public class _mech_behavior : MonoBehaviour
 	
 	void AssignNextDefensiveTarget ()
 	{
-		// Keeps the last non-null entry's verdict, so a later in-transit entry clears a target
-		// chosen earlier in the loop; destroyed entries stay in the list and are skipped.
+		// The first entry not in transit becomes the target, else an in-transit entry clears it;
+		// destroyed entries stay in the list and are skipped.
 		foreach (Transform t in DefensiveTargets)
 		{
 			if (t != null)
@@ -1098,6 +1100,7 @@ public class _mech_behavior : MonoBehaviour
 				if (mech.MECHSTATUS != MechStatus.InTransit)
 				{
 					currentTarget = t;
+					break;
 				}
 				else
 				{

@@ -332,4 +332,26 @@ public class AiCombatTests
 		Assert.Equal(MechStatus.Idling, mech.MECHSTATUS);
 		Assert.Equal(bay.getSpawnPoint().position, mech.transform.position);
 	}
+
+	[Fact]
+	public void ADefenderTurnsFromAnEnemyCarriedOffToTheNextAndAMechHitTwiceInAFrameDiesOnce()
+	{
+		Battle();
+		Host.Run(2.1f);
+		_mech_behavior mech = MechIn(AiBay), first = MechIn(FriendlyBay);
+		new _mechPlacement().initPlacement(BattleFixture.Mechs["Scout"], Bay<_bld_Mechbay>(FriendlyBay).transform, Side.Player);
+		Host.Run(2.1f);
+		_mech_behavior second = MechIn(FriendlyBay);
+		first.transform.position = mech.transform.position + new Vector3(0, 0, -80);
+		second.transform.position = mech.transform.position + new Vector3(0, 0, -60);
+		Host.Frame();
+		second.MECHSTATUS = MechStatus.InTransit; // the nearest is carried off, the other stays
+		Host.Frame();
+		Assert.Equal(MechStatus.Defending, mech.MECHSTATUS);
+
+		first.ApplyDamage(100); // two shots land in one frame
+		first.ApplyDamage(100);
+		Host.Frame();
+		Assert.Single(Named("exp_large(Clone)"));
+	}
 }
