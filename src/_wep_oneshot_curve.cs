@@ -18,6 +18,7 @@ public class _wep_oneshot_curve : _wepbehavior {
 	private bool islaunching;
 	private bool isreappearing;
 	private bool istowardbase;
+	private bool isexploded;
 
 	private GameObject explosionmodel;
 	private Transform targetModel;
@@ -154,13 +155,13 @@ public class _wep_oneshot_curve : _wepbehavior {
 		GameObject whatHit = collision.collider.gameObject;
 		// Ignores hits on its own side (tag substring), the opposing weapon tag, and objects named
 		// EOW or death_panel.
-		if(whatHit.name.Contains("EOW") ||whatHit.tag.Contains(friendlyTag )|| whatHit.tag == ignoreweaponTag||whatHit.name.Contains("death_panel"))return;
+		if(isexploded || whatHit.name.Contains("EOW") ||whatHit.tag.Contains(friendlyTag )|| whatHit.tag == ignoreweaponTag||whatHit.name.Contains("death_panel"))return;
 		ApplyDamage(whatHit, wepdamage, friendlyTag );
 	}
 
 	public override void DeductHealth(int damage){
 		health -= damage;
-		if(health <=0)
+		if(health <=0 && !isexploded)
 		{
 
 			KillThisWeapon();
@@ -194,6 +195,7 @@ public class _wep_oneshot_curve : _wepbehavior {
 		explosion_fx.AddComponent<autokill>();
 		explosion_fx.GetComponent<autokill>().init (expfxkilltime);
 		
+		isexploded = true;
 		Destroy(gameObject);
 		}
 }

@@ -77,7 +77,7 @@ public class _wep_tracking : _wepbehavior{
 		GameObject hitobj = collision.gameObject;
 		// Substring match on the tag, so any tag containing "Friendly" or "AI" counts as the
 		// launcher's own side.
-		if(hitobj.tag.Contains(friendlytag) || hitobj.name.Contains("EOW") || hitobj.name.Contains("death_panel")){
+		if(!canmove || hitobj.tag.Contains(friendlytag) || hitobj.name.Contains("EOW") || hitobj.name.Contains("death_panel")){
 			return;
 		}
 		this.ApplyDamage(hitobj,wepdamage,friendlytag);
@@ -111,6 +111,7 @@ public class _wep_tracking : _wepbehavior{
 		}
 		expobj.AddComponent<autokill>();
 		expobj.GetComponent<autokill>().init(impactkilltime);
+		canmove = false;
 		Destroy(this.gameObject);
 	}
 }

@@ -354,4 +354,22 @@ public class AiCombatTests
 		Host.Frame();
 		Assert.Single(Named("exp_large(Clone)"));
 	}
+
+	[Fact]
+	public void AHomingOrArcingShellTouchingTwoEnemiesInOneStepHitsOnce()
+	{
+		Battle();
+		Host.Run(2.1f);
+		Transform mech = MechIn(AiBay).transform; // it stands inside its bay
+		BattleFixture.Weapon.WeaponImpactModelKillTime = 1;
+		foreach (WeaponBehaviorType kind in new[] { WeaponBehaviorType.Tracking, WeaponBehaviorType.OneShot_curve })
+		{
+			BattleFixture.Weapon.thisweaponbehavior = kind;
+			GameObject shell = Object.Instantiate(BattleFixture.Weapon.gbj_wepmodel, mech.position, Quaternion.identity) as GameObject;
+			new _assignWeaponBehavior().AssignWeaponBehavior(shell, BattleFixture.Weapon, mech, Side.Player, null, mech.position);
+			Host.Frame();
+			Assert.Single(Named("impact(Clone)"));
+			Object.Destroy(One("impact(Clone)"));
+		}
+	}
 }
