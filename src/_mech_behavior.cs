@@ -731,7 +731,7 @@ public class _mech_behavior : MonoBehaviour
 
 			//-----rearrange exp position to top of mech-----
 
-			float ff = GetComponent<BoxCollider> ().bounds.max.y * 0.5f + transform.position.y;
+			float ff = (GetComponent<BoxCollider> ().bounds.max.y + transform.position.y) * 0.5f;
 			Vector3 expPos = new Vector3 (transform.position.x, ff, transform.position.z);
 			GameObject explosion = Instantiate (Resources.Load ("ArtAsset/FX/exp_large"), expPos, Quaternion.identity) as GameObject;
 			
