@@ -554,9 +554,7 @@ public class _mech_behavior : MonoBehaviour
 	
 	void setStrifeDirection ()
 	{
-		// Picks uniformly among all five values including StandStill, which has no case below, so
-		// that pick keeps the previous travelvector and animName while still switching to
-		// combatSpeed.
+		// Picks uniformly among all five values; StandStill keeps the mech in place, idling.
 		Array movements = Enum.GetValues (typeof (MechBattleMovementStatus));
 		
 		MechStrifeMovement = (MechBattleMovementStatus) movements.GetValue (UnityEngine.Random.Range (0, movements.Length));
@@ -583,6 +581,11 @@ public class _mech_behavior : MonoBehaviour
 			animName = "moveleft";
 			break;
 			
+		case MechBattleMovementStatus.StandStill:
+			travelvector = Vector3.zero;
+			animName = "idle";
+			break;
+			
 		}
 		
 		currentSpeed = combatSpeed;
@@ -601,12 +604,11 @@ public class _mech_behavior : MonoBehaviour
 		
 		aMechSeekingDirection = (MechTravelDirection) directions.GetValue (UnityEngine.Random.Range (0, directions.Length));
 		
-		// Rolling the same direction keeps the current heading and skips the animation and speed
-		// set, which were already applied by the earlier roll.
+		// Rolling the same direction keeps the current heading; the walk forward is set either
+		// way, as strafing in an attack since the earlier roll may have changed it.
 		if (oldDirection == aMechSeekingDirection)
 		{
 			needToRotate = false;
-			return;
 		}
 		else
 		{
@@ -642,7 +644,8 @@ public class _mech_behavior : MonoBehaviour
 		
 		travelvector = Vector3.forward;
 		
-		transform.eulerAngles = rotationvector;
+		if (needToRotate)
+			transform.eulerAngles = rotationvector;
 		
 	}
 	
