@@ -201,7 +201,7 @@ public class _weaponLauncher{
 					
 				shotTimer.resetTimer();
 			
-				if(adatamanager.checkFXSoundSetting())
+				if(checkSound() && adatamanager.checkFXSoundSetting())
 				{
 					fxSound.playAudio();
 				}
