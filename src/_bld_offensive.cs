@@ -226,7 +226,7 @@ public class _bld_offensive : _bldBehavior {
 		
 		if(adatamanager.checkFXSoundSetting()){
 			
-			// Sound index stays at 0 during a salvo, so only the first spawn point's source plays.
+			// Each shot plays the source of the spawn point it leaves from.
 			launchingSounds[launchindex].playAudio();
 		}
 			
@@ -253,6 +253,7 @@ public class _bld_offensive : _bldBehavior {
 				
 			
 			currentLaunchCount++;
+			launchindex++;
 			
 			// After the last spawn point the salvo ends; the goal time goes back to zero so the
 			// next salvo fires immediately.
