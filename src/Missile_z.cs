@@ -33,8 +33,11 @@ public class Missile_z : MonoBehaviour
 						myMissile.position = Vector3.Slerp (attacker.position,target.position, (Time.realtimeSinceStartup - fireTime)/flyTime);
 						Debug.Log ((Time.realtimeSinceStartup - fireTime)/flyTime);
 						Debug.DrawRay(myMissile.position,oldPos - myMissile.position);
-						// Faces back along the last step; on the first frame oldPos is still zero.
-						myMissile.rotation = Quaternion.LookRotation (oldPos - myMissile.position);
+						// Faces back along the last step; on the first frame oldPos is still zero. With no
+						// step (Fire1 held at the attacker) the facing stays.
+						if (oldPos != myMissile.position) {
+								myMissile.rotation = Quaternion.LookRotation (oldPos - myMissile.position);
+						}
 						oldPos = myMissile.position;
 			
 						// Once past 1, the missile returns and is parented under the attacker.
