@@ -48,6 +48,7 @@ public class _bld_offensive : _bldBehavior {
 	int currentLaunchCount;
 	float inbetweenTime;
 	bool aboutToLaunch;
+	bool destroyed;
 	
 	public override void init (BuildingInfo abldinfo, Side aside , dataManager amanager) {
 		
@@ -186,7 +187,8 @@ public class _bld_offensive : _bldBehavior {
 		
 		bldHealth -=damage;
 		
-		if(bldHealth <=0){
+		if(bldHealth <=0 && !destroyed){
+			destroyed = true;
 			
 			if(myside == Side.AI){
 				abattlecontrol.AIbuildingDestroyed();

@@ -334,7 +334,7 @@ public class AiCombatTests
 	}
 
 	[Fact]
-	public void ADefenderTurnsFromAnEnemyCarriedOffToTheNextAndAMechHitTwiceInAFrameDiesOnce()
+	public void ADefenderTurnsFromAnEnemyCarriedOffToTheNextAndAMechOrSiloHitTwiceInAFrameDiesOnce()
 	{
 		Battle();
 		Host.Run(2.1f);
@@ -349,10 +349,13 @@ public class AiCombatTests
 		Host.Frame();
 		Assert.Equal(MechStatus.Defending, mech.MECHSTATUS);
 
-		first.ApplyDamage(100); // two shots land in one frame
+		_bldBehavior silo = One("MissileSilo_r(Clone)").GetComponent<_bldBehavior>();
+		first.ApplyDamage(100); // two shots land in one frame on each
 		first.ApplyDamage(100);
+		silo.ApplyDamage(1000);
+		silo.ApplyDamage(1000);
 		Host.Frame();
-		Assert.Single(Named("exp_large(Clone)"));
+		Assert.Equal(2, Named("exp_large(Clone)").Length);
 	}
 
 	[Fact]
