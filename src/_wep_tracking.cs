@@ -89,7 +89,7 @@ public class _wep_tracking : _wepbehavior{
 
 	public override void DeductHealth(int damage){
 		health -= damage;
-		if(health <= 0){
+		if(health <= 0 && canmove){
 			KillThisWeapon();
 
 		}

@@ -374,5 +374,12 @@ public class AiCombatTests
 			Assert.Single(Named("impact(Clone)"));
 			Object.Destroy(One("impact(Clone)"));
 		}
+		BattleFixture.Weapon.thisweaponbehavior = WeaponBehaviorType.Tracking;
+		GameObject shot = Object.Instantiate(BattleFixture.Weapon.gbj_wepmodel, new Vector3(0, 500, 0), Quaternion.identity) as GameObject;
+		new _assignWeaponBehavior().AssignWeaponBehavior(shot, BattleFixture.Weapon, mech, Side.Player, null, mech.position);
+		shot.GetComponent<_wepbehavior>().DeductHealth(100000); // two interceptions in one step
+		shot.GetComponent<_wepbehavior>().DeductHealth(100000);
+		Host.Frame();
+		Assert.Single(Named("impact(Clone)"));
 	}
 }
