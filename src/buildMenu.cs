@@ -478,6 +478,12 @@ public class buildMenu
 			// The preview mech is placed at the spawn point of the mechbay picked earlier, not at
 			// the clicked map position.
 			GameObject bld = apicker.getSelectedBuilding();
+			// A mechbay destroyed since it was picked closes the menu, as in createTmpMech.
+			if(bld==null)
+			{
+				hideBldMenu();
+				return;
+			}
 			Vector3 apos = bld.GetComponent<_bld_Mechbay>().getSpawnPoint().position;
 			
 			aBuildCreation.createTempMech(theMech,apos);
