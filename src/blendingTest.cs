@@ -45,7 +45,7 @@ public class blendingTest : MonoBehaviour
 		{
 				System.Array values = System.Enum.GetValues (typeof(MechBattleMovementStatus));
 				// Draws uniformly from all four values, so the same movement can be picked again.
-				amovement = (MechBattleMovementStatus)(int)values.GetValue (UnityEngine.Random.Range (0, values.Length));
+				amovement = (MechBattleMovementStatus)values.GetValue (UnityEngine.Random.Range (0, values.Length));
 
 				switch (amovement) {
 				case MechBattleMovementStatus.Forward:

@@ -25,7 +25,7 @@ public class enumtest : MonoBehaviour {
 			System.Array values= System.Enum.GetValues(typeof(atestenum));
 			// Random.Range with ints excludes the upper bound, so every index up to Length-1 can
 			// come out.
-			anewone = (atestenum)((int)values.GetValue(Random.Range(0, values.Length)));
+			anewone = (atestenum)values.GetValue(Random.Range(0, values.Length));
 			
 			Debug.Log(anewone);
 		}
