@@ -16,18 +16,18 @@ public class distancetest : MonoBehaviour {
 
 		// Targets 1000 units away or more are never chosen; with none in range this logs null.
 		float mindis = 1000;
-		Transform dis = null;
+		Transform nearest = null;
 
 		foreach(Transform a in targetlist){
 			float newdis = Vector3.Distance(origin.position,a.position);
 			if(newdis < mindis){
 				mindis = newdis;
-				dis = a;
+				nearest = a;
 			}
 
 		}
 
 		// Logs the nearest target; ties keep the earlier list entry.
-		Debug.Log(dis);
+		Debug.Log(nearest);
 	}
 }
