@@ -7,7 +7,7 @@ public class ds : MonoBehaviour {
 
 
 	private float distance;
-	private Transform aobj;
+	private Transform myMissile;
 	private float aval;
 	private float roX;
 	private float starttime;
@@ -21,8 +21,8 @@ public class ds : MonoBehaviour {
 		distance = Vector3.Distance(origin.position, target.position);
 		Vector3 center = (origin.position + target.position) / 2;
 
-		aobj = Instantiate(missile) as Transform;
-		aobj.position = origin.position;
+		myMissile = Instantiate(missile) as Transform;
+		myMissile.position = origin.position;
 	}
 	
 	// LateUpdate is called once per frame
@@ -39,25 +39,25 @@ public class ds : MonoBehaviour {
 			center -= new Vector3(0, 1, 0);
 			
 			// Interplate over the arc relative to center
-			Vector3 as1= origin.position - center;
-			Vector3 as2 = target.position - center;
+			Vector3 originRelCenter= origin.position - center;
+			Vector3 targetRelCenter = target.position - center;
 
 			// The flight spans 5 seconds and is not stopped at the end, so Slerp's clamp holds the
 			// missile on the target.
-			float H = (Time.time - starttime)/5f;
+			float progress = (Time.time - starttime)/5f;
 
-			Vector3 newpos = Vector3.Slerp(as1, as2, H);
+			Vector3 newpos = Vector3.Slerp(originRelCenter, targetRelCenter, progress);
 
-			Vector3 dirpos = newpos + center - aobj.position;
+			Vector3 dirpos = newpos + center - myMissile.position;
 
 			// Faces the step about to be taken; if the step is zero, LookRotation logs a warning.
-			aobj.rotation = Quaternion.LookRotation(dirpos);
+			myMissile.rotation = Quaternion.LookRotation(dirpos);
 
 			// and move it to the calculated position
-			aobj.position =  newpos;
+			myMissile.position =  newpos;
 			// Slerp works relative to the pivot, so the pivot is added back to get a world
 			// position.
-			aobj.position += center;
+			myMissile.position += center;
 
 
 		}
