@@ -21,18 +21,18 @@ public class guiareatest {
 	/// </summary>
 	public bool isInArea(Vector3 apos)
 	{
-		bool temp = false;
+		bool inArea = false;
 	
 		foreach(Rect rec in GUIArea)
 		{
 			if(rec.Contains(apos))
 			{
-				temp = true;
+				inArea = true;
 			}
 			
 		}
 		
-		return temp;
+		return inArea;
 	}
 
 
