@@ -207,15 +207,15 @@ public class mechConstruction_tes : MonoBehaviour
 				foreach (GameObject abld in all_f_bay_gameobject) {
 						// Only bays that report they can build get a new mech.
 						if (abld.GetComponent<_bld_Mechbay> () && abld.GetComponent<_bld_Mechbay>().CanThisBuildMech == true) {
-								_mechPlacement ab = new _mechPlacement ();
-								ab.initPlacement (MechToBeConstructed, abld.transform, Side.Player);
+								_mechPlacement aplacement = new _mechPlacement ();
+								aplacement.initPlacement (MechToBeConstructed, abld.transform, Side.Player);
 						}
 				}
 
 				foreach (GameObject abld in all_ai_bay_gameobject) {
 						if (abld.GetComponent<_bld_Mechbay> () && abld.GetComponent<_bld_Mechbay>().CanThisBuildMech == true) {
-								_mechPlacement ab = new _mechPlacement ();
-								ab.initPlacement (AIMechToBeConstructed, abld.transform, Side.AI);
+								_mechPlacement aplacement = new _mechPlacement ();
+								aplacement.initPlacement (AIMechToBeConstructed, abld.transform, Side.AI);
 						}
 				}
 		}
