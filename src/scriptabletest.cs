@@ -31,9 +31,9 @@ public class scriptabletest : MonoBehaviour {
 	}
 
 	void getCommandcenters(){
-		GameObject[] apr = GameObject.FindGameObjectsWithTag("FriendlyBuilding");
+		GameObject[] friendlyBuildings = GameObject.FindGameObjectsWithTag("FriendlyBuilding");
 		CommandCenters = new List<GameObject>();
-		foreach(GameObject a in  apr){
+		foreach(GameObject a in  friendlyBuildings){
 			CommandCenters.Add(a);
 		}
 	}
