@@ -14,8 +14,7 @@ public class AllAIBuildings
 	/// Scans the scene by tag on each call.
 	/// </summary>
 	private GameObject[] allAIBuildings(){
-		GameObject[] AllAllaIBuildings = GameObject.FindGameObjectsWithTag("AIBuilding");
-		return AllAllaIBuildings;
+		return GameObject.FindGameObjectsWithTag("AIBuilding");
 	}
 	
 	public List<GameObject> getAllMechbay(){
