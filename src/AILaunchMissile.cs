@@ -48,9 +48,7 @@ public class AILaunchMissile{
 		if(launchCount == 0)
 			return ;
 		
-		bool celings  = anAI.DeductCurrentEnergy(missileAtkCost);
-		
-		if(celings){
+		if(anAI.DeductCurrentEnergy(missileAtkCost)){
 			// Silos and targets are paired by index, so both lists must hold launchCount entries.
 			LaunchOperation();
 			anAI.incomingMissile();
@@ -60,9 +58,8 @@ public class AILaunchMissile{
 	private void LaunchOperation(){
 		for(int i = 0; i < launchCount; ++i){
 			_bld_offensive silo = Silos[i].GetComponent<_bld_offensive>();
-			Vector3 tempTarget =  Targets[i].position;
 
-			silo.setTargetPos(tempTarget);
+			silo.setTargetPos(Targets[i].position);
 			silo.LaunchWeapon();
 
 			
