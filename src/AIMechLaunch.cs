@@ -93,10 +93,7 @@ public class AIMechLaunch {
 
 	//this is for random selection
 	private int getRandomIndex(int enddigit){
-		int index;
-		
-		index = UnityEngine.Random.Range(0, enddigit);
-		return index;
+		return UnityEngine.Random.Range(0, enddigit);
 	}
 	
 	
