@@ -259,17 +259,12 @@ public class _ai_behavior : MonoBehaviour {
 	/// </summary>
 	public bool DeductCurrentMaterial(int amount)
 	{
-		bool result= AIMaterial.DeductResource(amount);
-		
-		return result;
+		return AIMaterial.DeductResource(amount);
 	}
 
 	public bool DeductCurrentEnergy(int amount)
 	{
-		bool result = AIEnergy.DeductResource(amount);
-		
-
-		return result;
+		return AIEnergy.DeductResource(amount);
 	}
 
 	public void incomingMissile (){
