@@ -40,8 +40,7 @@ public class _assignWeaponBehavior {
 			if(targetPos != null)
 			{
 
-				Vector3 tp = (Vector3)targetPos;
-				weapon.GetComponent<_wep_oneshot_straight>().InitWeapon(aweapon, tp,aside);
+				weapon.GetComponent<_wep_oneshot_straight>().InitWeapon(aweapon, (Vector3)targetPos,aside);
 
 			}else
 			
@@ -61,8 +60,7 @@ public class _assignWeaponBehavior {
 			if(targetPos != null)
 			{
 
-				Vector3 tp = (Vector3)targetPos;
-				weapon.GetComponent<_wep_oneshot_straight>().InitWeapon(aweapon, tp,aside);
+				weapon.GetComponent<_wep_oneshot_straight>().InitWeapon(aweapon, (Vector3)targetPos,aside);
 
 			}else
 			
@@ -84,8 +82,7 @@ public class _assignWeaponBehavior {
 			if(targetPos != null)
 			{
 
-				Vector3 tp = (Vector3)targetPos;
-				weapon.GetComponent<_wep_oneshot_curve>().InitWeapon(aweapon, tp,aside);
+				weapon.GetComponent<_wep_oneshot_curve>().InitWeapon(aweapon, (Vector3)targetPos,aside);
 
 
 			}else
