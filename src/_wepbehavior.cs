@@ -23,8 +23,7 @@ public class _wepbehavior : MonoBehaviour {
 	}
 	
 	public virtual int getDamage(){
-		int damge = 0;
-		return damge;
+		return 0;
 	}
 
 	public virtual Transform FromModel{
