@@ -272,9 +272,7 @@ public class _weaponLauncher{
 		// call.
 		if(TargetPos!=null)
 		{
-			Vector3 temppos;
-			temppos = (Vector3) TargetPos;
-			newBehavior.AssignWeaponBehavior(amodel,aWepInfo,Target,mySide,SpawnPoint.root,temppos);
+			newBehavior.AssignWeaponBehavior(amodel,aWepInfo,Target,mySide,SpawnPoint.root,(Vector3) TargetPos);
 		}else{
 			newBehavior.AssignWeaponBehavior(amodel,aWepInfo,Target,mySide,SpawnPoint.root);
 		}
