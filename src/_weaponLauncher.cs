@@ -107,12 +107,12 @@ public class _weaponLauncher{
 			if(shotTimer.DoneTImeCounting())
 			{
 				
-				GameObject temp = GameObject.Instantiate(weaponFxModel)as GameObject;
-				temp.renderer.material = weaponMaterial;
-				temp.transform.position = SpawnPoint.position;
-				temp.tag = myTag;
+				GameObject shot = GameObject.Instantiate(weaponFxModel)as GameObject;
+				shot.renderer.material = weaponMaterial;
+				shot.transform.position = SpawnPoint.position;
+				shot.tag = myTag;
 				
-				assignBehavior(temp);
+				assignBehavior(shot);
 				
 				currentShotCount ++;
 								
@@ -141,20 +141,20 @@ public class _weaponLauncher{
 	
 	private bool checkSound(){
 		
-		bool returntemp = true;
+		bool playSound = true;
 		
 		if(mySide == Side.AI)
 		{
 			if(acontrol.getCamSide() != Side.AI)
-				returntemp = false;
+				playSound = false;
 		}
 		else if(mySide ==Side.Player)
 		{
 			if(acontrol.getCamSide()!= Side.Player)
-				returntemp = false;
+				playSound = false;
 		}
 		
-		return returntemp;
+		return playSound;
 	}
 	
 	public void WeaponOperation()
@@ -189,12 +189,12 @@ public class _weaponLauncher{
 					return;
 				}
 				
-				GameObject temp = GameObject.Instantiate(weaponFxModel)as GameObject;
-				temp.renderer.material = weaponMaterial;
-				temp.transform.position = SpawnPoint.position;
-				temp.tag = myTag;
+				GameObject shot = GameObject.Instantiate(weaponFxModel)as GameObject;
+				shot.renderer.material = weaponMaterial;
+				shot.transform.position = SpawnPoint.position;
+				shot.tag = myTag;
 				
-				assignBehavior(temp);
+				assignBehavior(shot);
 				
 				currentShotCount ++;
 				
