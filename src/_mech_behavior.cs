@@ -134,11 +134,11 @@ public class _mech_behavior : MonoBehaviour
 		{
 			if (sppawn.Contains (t.name))
 			{
-				int aint = sppawn.IndexOf (t.name);
+				int hpIndex = sppawn.IndexOf (t.name);
 				// Insert at the name's index assumes hardpoints are met in the same order as
 				// MechHPName; a later-listed name found first makes Insert throw because the index
 				// exceeds the list count.
-				spawnpoints.Insert (aint, t);
+				spawnpoints.Insert (hpIndex, t);
 			}
 		}
 		
@@ -734,8 +734,8 @@ public class _mech_behavior : MonoBehaviour
 
 			//-----rearrange exp position to top of mech-----
 
-			float ff = (GetComponent<BoxCollider> ().bounds.max.y + transform.position.y) * 0.5f;
-			Vector3 expPos = new Vector3 (transform.position.x, ff, transform.position.z);
+			float expY = (GetComponent<BoxCollider> ().bounds.max.y + transform.position.y) * 0.5f;
+			Vector3 expPos = new Vector3 (transform.position.x, expY, transform.position.z);
 			GameObject explosion = Instantiate (Resources.Load ("ArtAsset/FX/exp_large"), expPos, Quaternion.identity) as GameObject;
 			
 			bool playSFX = false;
@@ -1165,23 +1165,23 @@ public class _mech_behavior : MonoBehaviour
 		if (bitem.Count > 0)
 		buildTrans = checkDistance (bitem);
 		
-		float dist1 = 0.0f;
-		float dist2 = 0.0f;
+		float mechDist = 0.0f;
+		float buildDist = 0.0f;
 		
 		if (mechTrans != null)
 		{
-			dist1 = Vector3.Distance (transform.position, mechTrans.position);
+			mechDist = Vector3.Distance (transform.position, mechTrans.position);
 		}
 		
 		if (buildTrans != null)
 		{
-			dist2 = Vector3.Distance (transform.position, buildTrans.position);
+			buildDist = Vector3.Distance (transform.position, buildTrans.position);
 		}
 		
 		if (mechTrans != null && buildTrans != null)
 		{
 			// Ties go to the building.
-			if (dist1 < dist2) currentTarget = mechTrans;
+			if (mechDist < buildDist) currentTarget = mechTrans;
 			else currentTarget = buildTrans;
 			
 		}
