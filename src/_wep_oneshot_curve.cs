@@ -172,22 +172,22 @@ public class _wep_oneshot_curve : _wepbehavior {
 
 		GameObject explosion_fx = Instantiate(explosionmodel, transform.position, Quaternion.identity)as GameObject;
 
-		bool checker = true;
+		bool playSound = true;
 
 		// Explosion sound plays only when the camera shows the launching side and FX sound is
 		// enabled.
 		if(myside == Side.AI && abattleControl.getCamSide()!= Side.AI)
 		{
-			checker = false;
+			playSound = false;
 		}
 
 
 		if(myside == Side.Player && abattleControl.getCamSide()!= Side.Player)
 		{
-			checker = false;
+			playSound = false;
 		}
 
-		if(checker && abattleControl.getDataManager().checkFXSoundSetting()&& explosion_fx.GetComponent<AudioSource>())
+		if(playSound && abattleControl.getDataManager().checkFXSoundSetting()&& explosion_fx.GetComponent<AudioSource>())
 		{
 			explosion_fx.GetComponent<AudioSource>().Play();
 		}

@@ -117,21 +117,21 @@ public class _wep_oneshot_straight : _wepbehavior {
 
 		Transform explosion_fx = Instantiate(wepimpactModel, transform.position, Quaternion.identity)as Transform;
 
-		bool checker = true;
+		bool playSound = true;
 		
 		// The sound plays only for the side the camera currently shows.
 		if(mySide == Side.AI && acontrl.getCamSide()!= Side.AI)
 		{
-			checker = false;
+			playSound = false;
 		}
 		
 		
 		if(mySide == Side.Player && acontrl.getCamSide()!= Side.Player)
 		{
-			checker = false;
+			playSound = false;
 		}
 		
-		if(checker && acontrl.getDataManager().checkFXSoundSetting()&& explosion_fx.GetComponent<AudioSource>())
+		if(playSound && acontrl.getDataManager().checkFXSoundSetting()&& explosion_fx.GetComponent<AudioSource>())
 		{
 			explosion_fx.GetComponent<AudioSource>().Play();
 		}
