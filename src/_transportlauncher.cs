@@ -18,12 +18,12 @@ public class _transportlauncher
     public void init(Vector3 pickupPos, Vector3 dropPos, Transform amech, Side aside, bool isReturning = false)
     {
         string transportPath = string.Empty;
-        float dropPoint = 0;
+        float initialZ = 0;
         // Transports fly 250 units above the pickup point; the drop target gets the same 250
         // offset so both ends share a flight height.
         float initialHeight = pickupPos.y + 250;
         float maxDis = 500;
-        Vector3 timerEuler = new Vector3(0, 0, 0);
+        Vector3 initialEuler = new Vector3(0, 0, 0);
 
         Vector3 initialPos;
         string teamTag = string.Empty;
@@ -37,23 +37,23 @@ public class _transportlauncher
                 {
                     // A returning transport starts directly over the pickup point instead of 500
                     // units back along z.
-                    dropPoint = pickupPos.z;
+                    initialZ = pickupPos.z;
                 }
                 else
                 {
                     // Player transports start 500 units ahead in +z of the pickup, e.g. pickup z
                     // 100 gives start z 600; AI transports start 500 back in -z.
-                    dropPoint = pickupPos.z + maxDis;
+                    initialZ = pickupPos.z + maxDis;
                 }
                 transportPath = "ArtAsset/transport/pfb_transport_f";
                 if(!isReturning){
                     // Yaw is flipped 180 between outbound and returning trips, and the two sides
                     // use opposite yaws for the same trip.
-                    timerEuler = new Vector3(0, 180, 0);
+                    initialEuler = new Vector3(0, 180, 0);
                 }
                 else
                 {
-                    timerEuler = new Vector3(0, 0, 0);
+                    initialEuler = new Vector3(0, 0, 0);
                 }
                 teamTag = "FriendlyAirForce";
             break;
@@ -61,25 +61,25 @@ public class _transportlauncher
             case Side.AI:
                 if (isReturning)
                 {
-                    dropPoint = pickupPos.z;
+                    initialZ = pickupPos.z;
                 }
                 else
                 {
-                    dropPoint = pickupPos.z - maxDis;
+                    initialZ = pickupPos.z - maxDis;
                 }
                 transportPath = "ArtAsset/transport/pfb_transport_a";
                 if(!isReturning){
-                    timerEuler = new Vector3(0, 0, 0);
+                    initialEuler = new Vector3(0, 0, 0);
                 }
                 else
                 {
-                    timerEuler = new Vector3(0, 180, 0);
+                    initialEuler = new Vector3(0, 180, 0);
                 }
                 teamTag = "AIAirForce";
             break;
         }
 
-        initialPos = new Vector3(pickupPos.x, initialHeight, dropPoint);
+        initialPos = new Vector3(pickupPos.x, initialHeight, initialZ);
         targetPos = new Vector3(dropPos.x, dropPos.y + 250, dropPos.z);
         mechpos = new Vector3(pickupPos.x, initialHeight, pickupPos.z);
 
@@ -87,7 +87,7 @@ public class _transportlauncher
         // Resources at this path.
         GameObject transportObject = Object.Instantiate(Resources.Load(transportPath, typeof(GameObject))) as GameObject;
         transportObject.transform.position = initialPos;
-        transportObject.transform.eulerAngles = timerEuler;
+        transportObject.transform.eulerAngles = initialEuler;
         transportObject.tag = teamTag;
 
         // init must run after AddComponent on the same object; the behaviour receives the hover
