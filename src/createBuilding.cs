@@ -93,29 +93,29 @@ public class createBuilding {
 	
 	private void getSelectedBuilding(){
 
-		List<BuildingInfo> SelectedBuilding = new List<BuildingInfo>();
+		List<BuildingInfo> candidateBuildings = new List<BuildingInfo>();
 
 		getBuildings aFactory = new getBuildings();
 		switch(selectedBattleBuildingType)
 		{
 		case Battle_BuildingTypeList.Offensive:
-			SelectedBuilding = aFactory.getOffensiveList();
+			candidateBuildings = aFactory.getOffensiveList();
 			break;
 		case Battle_BuildingTypeList.Defensive:
-			SelectedBuilding = aFactory.getDefensiveList();
+			candidateBuildings = aFactory.getDefensiveList();
 			break;
 		case Battle_BuildingTypeList.Generator:
-			SelectedBuilding = aFactory.getGenerator();
+			candidateBuildings = aFactory.getGenerator();
 			break;
 		case Battle_BuildingTypeList.Storage:
-			SelectedBuilding = aFactory.getStorage();
+			candidateBuildings = aFactory.getStorage();
 			break;
 		}
 
 
 		// An empty list for the type makes this index throw, since Range(0,0) returns 0.
-		int result = Random.Range(0,SelectedBuilding.Count);
-		selectedBuilding = SelectedBuilding[result];
+		int result = Random.Range(0,candidateBuildings.Count);
+		selectedBuilding = candidateBuildings[result];
 
 	}
 
