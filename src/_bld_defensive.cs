@@ -300,9 +300,9 @@ public class _bld_defensive : _bldBehavior {
 		// sit at its feet.
 		Collider targetCol = currentarget.GetComponent(typeof (BoxCollider)) as Collider;
 		
-		float target_YOffset = targetCol.bounds.center.y;
+		float targetCenterY = targetCol.bounds.center.y;
 		
-		targetPos = new Vector3(currentarget.position.x,target_YOffset,currentarget.position.z);
+		targetPos = new Vector3(currentarget.position.x,targetCenterY,currentarget.position.z);
 		
 	}
 	
