@@ -115,18 +115,18 @@ public class _ai_behavior : MonoBehaviour {
 		List<Vector3> alldeployablepos = adatamanger.getAIDeployablePos(); //all pre-defined pos
 
 
-		List<Vector3> whuBPos = new List<Vector3>(); //all of taken pre-def pos
+		List<Vector3> takenPos = new List<Vector3>(); //all of taken pre-def pos
 
 
 		GameObject[] BuildingList = GameObject.FindGameObjectsWithTag("AIBuilding");
 		foreach(GameObject abuilding in BuildingList)
 		{
-			whuBPos.Add(abuilding.transform.position);
+			takenPos.Add(abuilding.transform.position);
 		}
 
 		foreach(Vector3 v3 in alldeployablepos)
 		{
-			if(!whuBPos.Contains(v3))
+			if(!takenPos.Contains(v3))
 			{
 				deployablePos.Add(v3);
 			}
