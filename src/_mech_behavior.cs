@@ -392,8 +392,7 @@ public class _mech_behavior : MonoBehaviour
 		
 		if (adist > 80.0f)
 		{
-			Vector3 targetA = currentTarget.position;
-			Vector3 enemyPos = new Vector3 (targetA.x, transform.position.y, currentTarget.position.z);
+			Vector3 enemyPos = new Vector3 (currentTarget.position.x, transform.position.y, currentTarget.position.z);
 			transform.LookAt (enemyPos);
 	 
 		}
@@ -504,8 +503,7 @@ public class _mech_behavior : MonoBehaviour
 		
 		if (adist > 80.0f)
 		{
-			Vector3 targetA = currentTarget.position;
-			Vector3 enemyPos = new Vector3 (targetA.x, transform.position.y, currentTarget.position.z);
+			Vector3 enemyPos = new Vector3 (currentTarget.position.x, transform.position.y, currentTarget.position.z);
 			transform.LookAt (enemyPos);
 	 
 		}
@@ -546,9 +544,7 @@ public class _mech_behavior : MonoBehaviour
 		
 		float cy = coll.bounds.center.y;
 		
-		Vector3 targetpos = new Vector3 (currentTarget.position.x , cy , currentTarget.position.z);
-		
-		return targetpos;
+		return new Vector3 (currentTarget.position.x , cy , currentTarget.position.z);
 	}
 	
 	
