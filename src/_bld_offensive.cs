@@ -100,9 +100,7 @@ public class _bld_offensive : _bldBehavior {
 				
 				spawnpoints.Add(child);
 				
-				AudioSource asource = child.GetComponent<AudioSource>();
-				
-				asource.clip = awepInfo.WeaponSound;
+				child.GetComponent<AudioSource>().clip = awepInfo.WeaponSound;
 				
 				
 			}
