@@ -603,9 +603,9 @@ public class tut_battle : MonoBehaviour
 		}
 		
 		// BuildToggle hides Next and lets the battle run. The step advances only when the bottom
-		// toggle status casts to 0, which this code treats as the action menu being open.
+		// toggle status is Open, that is, when the action menu is open.
 		if(currentSteps == TutSteps.BuildToggle
-			&& (int)abattleControl.getBtmToggleStatus() == 0)
+			&& abattleControl.getBtmToggleStatus() == MenuToggle.Open)
 		{
 			setGameStatus(GameStatus.Pause);
 			btn_next.enabled = true;
@@ -619,7 +619,7 @@ public class tut_battle : MonoBehaviour
 			if(abattleControl.getBottomButtonStatus() == Battle_Bottom_ButtonStatus.None){
 				return;
 			}else
-			if((int)abattleControl.getBottomButtonStatus() != (int)Battle_Bottom_ButtonStatus.BuildBuilding){
+			if(abattleControl.getBottomButtonStatus() != Battle_Bottom_ButtonStatus.BuildBuilding){
 				// The hint is written to msg and GUIPosition is called straight away because the
 				// step has not changed, so the step switch above will not redraw the text.
 				msg = "Please tap the build building \nbutton,it is the first one on the left.";
@@ -634,9 +634,9 @@ public class tut_battle : MonoBehaviour
 		}
 		if(currentSteps == TutSteps.MechmenuExplain)
 		{
-			// Both the zero value and None count as no menu open, so the player is only prompted
-			// once a different menu is actually open.
-			if((int)abattleControl.getBottomButtonStatus() == 0
+			// While the build building menu or no menu is open this returns early, so the player is
+			// only prompted once a different menu is actually open.
+			if(abattleControl.getBottomButtonStatus() == Battle_Bottom_ButtonStatus.BuildBuilding
 				|| abattleControl.getBottomButtonStatus() == Battle_Bottom_ButtonStatus.None)
 			{
 				return;
