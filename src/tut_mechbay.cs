@@ -85,8 +85,8 @@ public class tut_mechbay : MonoBehaviour {
 
 		// The frame is anchored at 30% of screen width and 20% of height. For example, 1280x720
 		// puts it at (384, 144).
-		TutPosX = (float)Screen.width * 0.3f;
-		TutPosY = (float)Screen.height * 0.2f;
+		TutPosX = Screen.width * 0.3f;
+		TutPosY = Screen.height * 0.2f;
 
 		AIM_PosX_offset = 0.25f;
 		AIM_PosY_offset = 0.75f;

@@ -61,8 +61,8 @@ public class tut_missionCtrl : MonoBehaviour {
 		
 		// The frame starts at 5% of width, left of where the hangar tutorial puts it, and the
 		// message offsets below are tuned to that position.
-		TutPosX = (float)Screen.width * 0.05f;
-		TutPosY = (float)Screen.height * 0.2f;
+		TutPosX = Screen.width * 0.05f;
+		TutPosY = Screen.height * 0.2f;
 		AIM_PosX_offset = 0.25f;
 		AIM_PosY_offset = 1.00f;
 
