@@ -352,7 +352,7 @@ public class _titlPgeCtrl : MonoBehaviour
 				}
 			}
 			
-			if((int)atitleOperation == (int)titleOperation.SaveSlot && ! canfade)
+			if(atitleOperation == titleOperation.SaveSlot && ! canfade)
 			{
 				for(int i=0;i<gui_saveslot_clickablearea.Count;i++)
 				{
