@@ -125,8 +125,7 @@ public class _mechbay : MonoBehaviour {
 			"Textures/gui_mechtype_siegeMech"};
 
 		for(int i=0;i<mechtypelist.Length;i++){
-			Texture tempmech = Resources.Load(mechtypelist[i], typeof(Texture)) as Texture;
-			MechTypeTexture.Add(tempmech);
+			MechTypeTexture.Add(Resources.Load(mechtypelist[i], typeof(Texture)) as Texture);
 		}
 
 		#region -- Find GUITexture Components --
