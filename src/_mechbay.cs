@@ -306,7 +306,7 @@ public class _mechbay : MonoBehaviour {
 
 		CurrentStatus = SceneStatus.InProgress;
 
-		#region -- (hot fix) Tutorial --
+		#region -- Tutorial --
 				// In tutorial mode, tut_mechbay gets the shared references and this component
 				// disables itself. After that Update never runs here, so input, option handling
 				// and scene changes are left to the tutorial.
