@@ -133,11 +133,11 @@ public class _mechbay : MonoBehaviour {
 		// Every Transform in the scene is scanned. Most objects must match by exact name.
 		// Thumbnails and locks match by substring, so any object whose name contains those words
 		// is added.
-		Transform[] temp = FindObjectsOfType (typeof(Transform)) as Transform[];
+		Transform[] sceneTransforms = FindObjectsOfType (typeof(Transform)) as Transform[];
 		currentMechType = MechTypeList.Scout;
 		chg_mechType = currentMechType;
 
-		foreach (Transform element in temp) {
+		foreach (Transform element in sceneTransforms) {
 
 			if(element.name == "gui_mbay_L_scroll")
 				gui_btn_leftscroll = element.guiTexture;
@@ -370,13 +370,13 @@ public class _mechbay : MonoBehaviour {
 			Touch touch = Input.touches[0];
 
 			// Mech Thumbnail Touch
-			foreach(GUITexture mesh in gui_mechthumbnails){
+			foreach(GUITexture thumbnail in gui_mechthumbnails){
 				// Unlike the buttons below, a thumbnail reacts in any touch phase. Holding a
 				// finger on it selects it and plays the sound every frame. If several thumbnails
 				// hit, the last one in list order wins. Slots past the class's mechs do not react.
-				if(mesh.HitTest(touch.position) && gui_mechthumbnails.IndexOf(mesh) < mechlist.Count){
+				if(thumbnail.HitTest(touch.position) && gui_mechthumbnails.IndexOf(thumbnail) < mechlist.Count){
 					
-					chosenmechindex = gui_mechthumbnails.IndexOf(mesh);
+					chosenmechindex = gui_mechthumbnails.IndexOf(thumbnail);
 
 					playUISoundEffect();
 				}//if
@@ -704,7 +704,7 @@ public class _mechbay : MonoBehaviour {
 	}
 
 	void getUnlockInformation(){
-		List<MechInfo> templist = adatamanager.getUnlockedMechList();
+		List<MechInfo> unlockedMechs = adatamanager.getUnlockedMechList();
 		// Default true means the lock is shown. Every mech found in the unlocked list clears its
 		// slot. Locks past the class's mechs are hidden.
 		bool[] disableLockList = new bool[mechlist.Count];
@@ -713,7 +713,7 @@ public class _mechbay : MonoBehaviour {
 			disableLockList[i] = true;
 		}
 		
-		foreach(MechInfo element in templist){
+		foreach(MechInfo element in unlockedMechs){
 			if(mechlist.Contains(element)){
 				int lockindex = mechlist.IndexOf(element);
 				disableLockList[lockindex] = false;
