@@ -189,14 +189,13 @@ public class saveslot {
 		
 		for(int i = 0; i < slotCount; i++)
 		{
-			float off_X_1, off_Y_1, off_X_2,off_X_3;
+			float off_X_1, off_Y_1, off_X_2,off_Y_2;
 			off_X_1 = gui_slot[i].pixelInset.x + gui_slot[i].pixelInset.width * 0.3f;
 			off_Y_1 = gui_slot[i].pixelInset.y + gui_slot[i].pixelInset.height * 0.8f;
 			
 			off_X_2 = gui_slot[i].pixelInset.x + gui_slot[i].pixelInset.width * 0.65f;
-			// Despite its name this is a Y offset at 45% of the slot height, used for the RP text
-			// line.
-			off_X_3 = gui_slot[i].pixelInset.y + gui_slot[i].pixelInset.height * 0.45f;
+			// A Y offset at 45% of the slot height, used for the RP text line.
+			off_Y_2 = gui_slot[i].pixelInset.y + gui_slot[i].pixelInset.height * 0.45f;
 			
 			// Instantiate the GUItext
 			GUIText playerName_Text = Object.Instantiate(Resources.Load(path ,typeof(GUIText))) as GUIText;
@@ -210,7 +209,7 @@ public class saveslot {
 			GUIText playerRP_Text = Object.Instantiate(Resources.Load(path ,typeof(GUIText))) as GUIText;
 			playerRP_Text.gameObject.transform.position = new Vector3(0f,0f,1f);
 			playerRP_Text.fontSize = fontSize;
-			playerRP_Text.pixelOffset = new Vector2(off_X_1, off_X_3);
+			playerRP_Text.pixelOffset = new Vector2(off_X_1, off_Y_2);
 			gui_playerRPs[i] = playerRP_Text;
 			playerRP_Text.gameObject.name = "gRP" + i.ToString();
 			
