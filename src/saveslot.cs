@@ -163,20 +163,20 @@ public class saveslot {
 		
 		for(int i = 0; i < slotCount; i++)
 		{
-			GUITexture tempInstance = Object.Instantiate(Resources.Load(path , typeof(GUITexture))) as GUITexture;
+			GUITexture slotInstance = Object.Instantiate(Resources.Load(path , typeof(GUITexture))) as GUITexture;
 			
 			if(i == 0)
 			{
-				tempInstance.pixelInset = new Rect(off_X, off_Y, new_width, new_height);
+				slotInstance.pixelInset = new Rect(off_X, off_Y, new_width, new_height);
 			}
 			else
 			{
 				// Each slot sits below the previous one with a gap of 35% of a slot height; e.g.
 				// on a 800 high screen slots are 200 high at y 560, 290, 20.
 				off_Y = gui_slot[i - 1].guiTexture.pixelInset.y - new_height - (new_height * 0.35f);
-				tempInstance.pixelInset = new Rect(off_X, off_Y, new_width, new_height);
+				slotInstance.pixelInset = new Rect(off_X, off_Y, new_width, new_height);
 			}
-			gui_slot[i] = tempInstance;
+			gui_slot[i] = slotInstance;
 		}
 	}
 	
@@ -236,11 +236,11 @@ public class saveslot {
 
 		float off_X = gui_slot[index].pixelInset.x + gui_slot[index].pixelInset.width + 25;
 		
-		GUITexture tempInstance = Object.Instantiate(Resources.Load(path , typeof(GUITexture))) as GUITexture;
-		tempInstance.gameObject.transform.position = new Vector3(0,0,1.5f);
-		tempInstance.pixelInset = new Rect(off_X,off_Y, new_width, new_height);
-		tempInstance.gameObject.name = "gui_clrBtn_" + index;
-		gui_btnClear[index] = tempInstance;
+		GUITexture clearButton = Object.Instantiate(Resources.Load(path , typeof(GUITexture))) as GUITexture;
+		clearButton.gameObject.transform.position = new Vector3(0,0,1.5f);
+		clearButton.pixelInset = new Rect(off_X,off_Y, new_width, new_height);
+		clearButton.gameObject.name = "gui_clrBtn_" + index;
+		gui_btnClear[index] = clearButton;
 		
 	}
 	
