@@ -197,11 +197,11 @@ public class tut_Corridor : MonoBehaviour {
 	void reloadLevel()
 	{
 	
-		dataManager temp = GameObject.Find("mainCtrl").GetComponent<dataManager>();
+		dataManager adataManager = GameObject.Find("mainCtrl").GetComponent<dataManager>();
 		// Clearing the tutorial flag and mission before reloading makes the reloaded corridor
 		// start without the tutorial.
-		temp.NeedTutorial = false;
-		temp.setCurrentMissionDetail(0);
+		adataManager.NeedTutorial = false;
+		adataManager.setCurrentMissionDetail(0);
 		if(anewFade == null)
 				anewFade = new fadetoblack();
 		
