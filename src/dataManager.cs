@@ -418,8 +418,7 @@ public class dataManager : MonoBehaviour {
 	//=====================
 	public int getMechLockInformation(int mechindex)
 	{
-		int isLocked = PlayerPrefs.GetInt(keyMechNames[mechindex]);
-		return isLocked;
+		return PlayerPrefs.GetInt(keyMechNames[mechindex]);
 	}
 
 	/// <summary>
