@@ -207,10 +207,10 @@ public class dataManager : MonoBehaviour {
 	public void unlockMech(string mechname)
 	{
 		
-		foreach (string astr in keyMechNames) {
-			if(astr.Contains(mechname)==true)
+		foreach (string akey in keyMechNames) {
+			if(akey.Contains(mechname)==true)
 			{
-				int aindex = keyMechNames.IndexOf(astr);
+				int aindex = keyMechNames.IndexOf(akey);
 				PlayerPrefs.SetInt (keyMechNames [aindex], (int)ProfileStatus.Old);
 				UnlockedMechsList.Add(MechList[aindex]);
 			}
@@ -426,19 +426,19 @@ public class dataManager : MonoBehaviour {
 	/// </summary>
 	public int getMechLockInformation(string mechname)
 	{
-		int isLocked = 0;
+		int lockState = 0;
 		for (int i=0; i<keyMechNames.Count; i++) {
 
 			if(keyMechNames[i].Contains(mechname)==true)
 			{
-				isLocked = PlayerPrefs.GetInt(keyMechNames[i]);
+				lockState = PlayerPrefs.GetInt(keyMechNames[i]);
 			}
 
 		}
 
 
 			
-			return isLocked;
+			return lockState;
 		}
 
 	public int getPlayerUnlockedmision()
@@ -628,10 +628,10 @@ public class dataManager : MonoBehaviour {
 		}
 		else
 		{
-			int aflag = PlayerPrefs.GetInt("Music");
+			int musicSetting = PlayerPrefs.GetInt("Music");
 			
 			
-			if(aflag!=0)
+			if(musicSetting!=0)
 			{
 				MusicisOn = true;
 				getMusicSource().playAudio();
@@ -657,9 +657,9 @@ public class dataManager : MonoBehaviour {
 		}
 		else
 		{
-			int bflag = PlayerPrefs.GetInt("SoundFX");
+			int fxSetting = PlayerPrefs.GetInt("SoundFX");
 			
-			if(bflag!=0)
+			if(fxSetting!=0)
 			{
 				
 			FXSoundIsOn = true;
