@@ -57,22 +57,18 @@ public class MissionData:ScriptableObject{
 	/// the asset for every mission that uses this map.
 	/// </summary>
 	public List<BuildingInfo> getFriendlyBuildings(){
-		List<BuildingInfo> blds = mfo_missionmap.FriendlyBuildings;
-		return blds;
+		return mfo_missionmap.FriendlyBuildings;
 	}
 
 	public List<Vector3> getFriendlyBuildingPos(){
-		List<Vector3> bldposes = mfo_missionmap.FriendBuildingsPos;
-		return bldposes;
+		return mfo_missionmap.FriendBuildingsPos;
 	}
 
 	public List<BuildingInfo> getAIBuildings(){
-		List<BuildingInfo> blds = mfo_missionmap.AIBuildings;
-		return blds;
+		return mfo_missionmap.AIBuildings;
 	}
 	public List<Vector3> getAIBuildingPos(){
-		List<Vector3> bldposes = mfo_missionmap.AIBuildingPos;
-		return bldposes;
+		return mfo_missionmap.AIBuildingPos;
 	} 
 
 	public List<Vector3> getFriendlyBuilablePos(){
