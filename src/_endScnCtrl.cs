@@ -71,8 +71,7 @@ public class _endScnCtrl : MonoBehaviour {
 		// Only the first touch is read, and only when it lifts, so a held finger does not repeat.
 		if(Input.touchCount>0 && Input.touches[0].phase==TouchPhase.Ended)
 		{
-			Touch aTouch = Input.touches[0];
-			atouchPoint=aTouch.position;	
+			atouchPoint=Input.touches[0].position;	
 		}
 		
 		
