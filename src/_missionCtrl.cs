@@ -24,32 +24,32 @@ public class _missionCtrl : MonoBehaviour {
 	void Start () {
 		// Buttons and panel parts are found by exact object name. A renamed object leaves its
 		// field null.
-		Transform[] t = transform.root.gameObject.GetComponentsInChildren<Transform>();
+		Transform[] children = transform.root.gameObject.GetComponentsInChildren<Transform>();
 		adataManager = (dataManager) FindObjectOfType (typeof(dataManager));
 		
-		foreach(Transform i in t){
-			if(i.name == "trigger_gomission"){
-				btn_missionGo = i;
+		foreach(Transform child in children){
+			if(child.name == "trigger_gomission"){
+				btn_missionGo = child;
 			}
 			
-			if(i.name == "trigger_factory"){
-				btn_factory = i;
+			if(child.name == "trigger_factory"){
+				btn_factory = child;
 			}
 			
-			if(i.name == "trigger_missionbrief"){
-					btn_missionBriefing = i;
+			if(child.name == "trigger_missionbrief"){
+					btn_missionBriefing = child;
 			}
 			
-			if(i.name == "briefingtext"){
-				briefingText = i.guiText;
+			if(child.name == "briefingtext"){
+				briefingText = child.guiText;
 			}
 			
-			if(i.name == "btn_close"){
-				btn_close = i.guiTexture;
+			if(child.name == "btn_close"){
+				btn_close = child.guiTexture;
 			}
 			
-			if(i.name == "frame"){
-				frame = i.guiTexture;
+			if(child.name == "frame"){
+				frame = child.guiTexture;
 			}
 		}
 		
