@@ -294,7 +294,7 @@ public class buildMenu
 			if(athls.HitTest(apos))
 			{
 				int backup = selectedIndex;
-				selectedIndex = (int) Thumbnails.IndexOf(athls);
+				selectedIndex = Thumbnails.IndexOf(athls);
 				/*backup system to deal with the invisible button
 				 */
 				if(Thumbnails[selectedIndex].texture == null)selectedIndex = backup;
@@ -493,9 +493,7 @@ public class buildMenu
 	
 	private bool checkCost()
 	{
-		bool res = currentBattleCtrl.DeductCurrentMaterial(currentCost);
-		
-		return res;
+		return currentBattleCtrl.DeductCurrentMaterial(currentCost);
 	}
 	
 	private void createTmpMech()
