@@ -373,13 +373,11 @@ public class _battleCtrl_mk2 : MonoBehaviour {
 	/// </summary>
 	public bool DeductCurrentMaterial(int amount)
 	{
-		bool aSucceed = FriendlyMaterial.DeductResource(amount);
-		return aSucceed;
+		return FriendlyMaterial.DeductResource(amount);
 	}
 	public bool DeductCurrentEnergy(int amount)
 	{
-		bool aSucceed = FriendlyEnergy.DeductResource(amount);
-		return aSucceed;
+		return FriendlyEnergy.DeductResource(amount);
 	}
 	
 	//GameMode Access for behaviour Script
