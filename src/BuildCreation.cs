@@ -36,8 +36,7 @@ public class BuildCreation
         Object[] resources = Resources.LoadAll("Units/Building");
         foreach(Object anObj in resources)
         {
-            BuildingInfo newObj = anObj as BuildingInfo;
-            F_blds.Add(newObj);
+            F_blds.Add(anObj as BuildingInfo);
         }
     }
 
