@@ -276,16 +276,14 @@ public class OptionCtrl {
         string filepath_ON = "Textures/GUIS/Option/music_on";
         string filepath_OFF = "Textures/GUIS/Option/music_off";
 
-        bool CIRIS = MusicisOn;
-
-        switch (CIRIS)
+        switch (MusicisOn)
         {
             case false:
                 music.texture = Resources.Load(filepath_OFF) as Texture;
                 break;
 
             case true:
-                if (CIRIS == check_ON)
+                if (MusicisOn == check_ON)
                 {
                     music.texture = Resources.Load(filepath_ON) as Texture;
                 }
@@ -300,16 +298,14 @@ public class OptionCtrl {
         string filepath_ON = "Textures/GUIS/Option/sound_on";
         string filepath_OFF = "Textures/GUIS/Option/sound_off";
 
-        bool CIRIS = SoundisOn;
-
-        switch (CIRIS)
+        switch (SoundisOn)
         {
             case false:
                 sound.texture = Resources.Load(filepath_OFF) as Texture;
                 break;
 
             case true:
-                if (CIRIS == check_ON)
+                if (SoundisOn == check_ON)
                 {
                     sound.texture = Resources.Load(filepath_ON) as Texture;
                 }
