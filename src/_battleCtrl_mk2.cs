@@ -57,8 +57,8 @@ public class _battleCtrl_mk2 : MonoBehaviour {
 		// hidden rather than removed.
 		if(!hasExtraObjectives)
 		{
-			GameObject tempGUICollection = theGUIPlacement.getObjectiveGroup();
-			GUIElement [] aGUICollection = tempGUICollection.GetComponentsInChildren<GUIElement>();
+			GameObject objectiveGroup = theGUIPlacement.getObjectiveGroup();
+			GUIElement [] aGUICollection = objectiveGroup.GetComponentsInChildren<GUIElement>();
 			foreach(GUIElement element in aGUICollection)
 			{
 				element.enabled=false;
@@ -193,7 +193,7 @@ public class _battleCtrl_mk2 : MonoBehaviour {
 			else
 			{
 				
-				// Example: with unlocked level 4, tempVar is 5, so nothing is unlocked and the end
+				// Example: with unlocked level 4, nextLvl is 5, so nothing is unlocked and the end
 				// scene loads instead of the corridor. The flag unlocks once, though the steps go on
 				// until the load takes effect.
 				if(avictoryStatus==VictoryStatus.Win && !hasUnlocked)
@@ -201,12 +201,12 @@ public class _battleCtrl_mk2 : MonoBehaviour {
 					hasUnlocked=true;
 					int currentSlot = adataManager.CurrentSlot;
 					int unlockedLvl = adataManager.getPlayerUnlockedLvl(currentSlot); 
-					int tempVar=unlockedLvl+1;
-					if(tempVar==5)
+					int nextLvl=unlockedLvl+1;
+					if(nextLvl==5)
 					{
 						IsFinalLvl=true;
 					}
-					else if(tempVar!=5)
+					else if(nextLvl!=5)
 					{
 						adataManager.UnlockPlayerLvl();	
 						adataManager.setCurrentMissionDetail(adataManager.getPlayerUnlockedLvl(currentSlot));
