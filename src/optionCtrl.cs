@@ -87,7 +87,7 @@ public class OptionCtrl {
     public void OptionRoutine()
     {
         // Only a touch in its Ended phase counts as a tap, so each release is handled once.
-        Vector3? maxpos = null;
+        Vector3? tapPos = null;
 
 
         if(Input.touchCount > 0)
@@ -96,12 +96,12 @@ public class OptionCtrl {
 
             if(t.phase == TouchPhase.Ended)
             {
-                maxpos = t.position;
+                tapPos = t.position;
             }
         }
 
-        if (!maxpos.HasValue) return;
-        Vector3 actualpos = maxpos.Value;
+        if (!tapPos.HasValue) return;
+        Vector3 actualpos = tapPos.Value;
         if (btn_optionToggle.HitTest(actualpos)) // when the optional button toggle is hit
         {
 
