@@ -86,12 +86,12 @@ public class MissileAtkTarget
 		private List<Transform> getAllBuildings(){
 			GameObject[] allTheFriendlyBuildings = GameObject.FindGameObjectsWithTag("FriendlyBuilding");
 			
-			List<Transform> allCommandCenter = new List<Transform>();
+			List<Transform> allBuildings = new List<Transform>();
 			
 			for(int i = 0; i < allTheFriendlyBuildings.Length; ++i){
-				allCommandCenter.Add (allTheFriendlyBuildings[i].transform);
+				allBuildings.Add (allTheFriendlyBuildings[i].transform);
 			}
 			
-			return allCommandCenter;
+			return allBuildings;
 		}
 	}
