@@ -822,13 +822,13 @@ public class _battleGUIPlacement
 	float btnheight = btnwidth * height2WidthRatio;
 	
 	// Launch goes at the frame's left edge and cancel at its right edge. Both sit directly below
-	// the frame (cLaunchBtnZ is the shared y), and cLaunchBtnY holds the left x.
-	float cLaunchBtnX = lauchingMenuX + _width - btnwidth;
-	float cLaunchBtnY = lauchingMenuX;
-	float cLaunchBtnZ = lauchingMenuY - btnheight;
+	// the frame.
+	float cancelBtnX = lauchingMenuX + _width - btnwidth;
+	float launchBtnX = lauchingMenuX;
+	float launchBtnsY = lauchingMenuY - btnheight;
 	
-	btn_launch.pixelInset = new Rect(cLaunchBtnY, cLaunchBtnZ, btnwidth, btnheight);
-	btn_cancelLaunch.pixelInset = new Rect(cLaunchBtnX, cLaunchBtnZ, btnwidth, btnheight);
+	btn_launch.pixelInset = new Rect(launchBtnX, launchBtnsY, btnwidth, btnheight);
+	btn_cancelLaunch.pixelInset = new Rect(cancelBtnX, launchBtnsY, btnwidth, btnheight);
 	
 	//launch group 
 	float height2widthRatio = launchThumbnails[0].pixelInset.height / launchThumbnails[0].pixelInset.width;
