@@ -347,8 +347,8 @@ public class OffensiveManager {
                     {
                         // The helper returns true when the position is NOT already used, so false
                         // means a duplicate.
-                        bool posIsDuplicate = PositionADuplicate();
-                        if (!posIsDuplicate)
+                        bool posIsNew = PositionIsNew();
+                        if (!posIsNew)
                         {
                             anIngameMsg.DuplicatePosition();
                             return;
@@ -577,7 +577,7 @@ public class OffensiveManager {
         MechThumbnails[launchingCount - 1].texture = athumb;
     }
 
-    bool PositionADuplicate()
+    bool PositionIsNew()
     {
         bool positionIsOk = true;
         if (DeployPosition.Contains(intendedPos))
