@@ -34,25 +34,25 @@ public class InitMissionPara
         // map pieces end up with no common parent.
         SeprateIsland(ref missionIsland);
 
-        List<BuildingInfo> blds = adatamanager.getFriednlyBuildings();
-        List<Vector3> bldPos= adatamanager.getFriendlyBuildingPos();
+        List<BuildingInfo> friendlyBlds = adatamanager.getFriednlyBuildings();
+        List<Vector3> friendlyBldPos= adatamanager.getFriendlyBuildingPos();
         // Building and position lists are read by the same index, so the position list must be at
         // least as long.
-        for (int i = 0; i<blds.Count; i++)
+        for (int i = 0; i<friendlyBlds.Count; i++)
         {
             BuildingPlacement abldPlacement = new BuildingPlacement();
-            abldPlacement.placeBuilding(blds[i],bldPos[i], Side.Player, false, false);
+            abldPlacement.placeBuilding(friendlyBlds[i],friendlyBldPos[i], Side.Player, false, false);
         }
 
-        List<BuildingInfo> blds2 = adatamanager.getAIBuildings();
-        List<Vector3> bldPos2 = adatamanager.getAIBuildingPos();
-        for (int i = 0; i < blds2.Count; i++)
+        List<BuildingInfo> aiBlds = adatamanager.getAIBuildings();
+        List<Vector3> aiBldPos = adatamanager.getAIBuildingPos();
+        for (int i = 0; i < aiBlds.Count; i++)
         {
             BuildingPlacement abldPlacement = new BuildingPlacement();
-            abldPlacement.placeBuilding(blds2[i], bldPos2[i], Side.AI, false, false);
+            abldPlacement.placeBuilding(aiBlds[i], aiBldPos[i], Side.AI, false, false);
             // Only Special-type AI buildings count as command centers; the count adds up over
             // repeated initMission calls.
-            if (blds2[i].BuildingType == BuildingtypeList.Special)
+            if (aiBlds[i].BuildingType == BuildingtypeList.Special)
             {
                 AICommandCenterCount++;
             }
@@ -80,8 +80,8 @@ public class InitMissionPara
 
         // Removes every object in the scene whose name contains pfb_mission, including copies made
         // above.
-        Transform[] allnn = Object.FindObjectsOfType(typeof(Transform)) as Transform[];
-        foreach (Transform t in allnn)
+        Transform[] sceneTransforms = Object.FindObjectsOfType(typeof(Transform)) as Transform[];
+        foreach (Transform t in sceneTransforms)
         {
             if (t.name.Contains("pfb_mission"))
                 Object.Destroy(t.gameObject);
