@@ -28,8 +28,8 @@ public class _mechPlacement{
 		
 		
 		
-		string temp_assetPath2 = "ArtAsset/Building/pfb_mechbuilding";
-		GameObject mechyard = GameObject.Instantiate(Resources.Load(temp_assetPath2,typeof(GameObject)))as GameObject;
+		string mechyardPath = "ArtAsset/Building/pfb_mechbuilding";
+		GameObject mechyard = GameObject.Instantiate(Resources.Load(mechyardPath,typeof(GameObject)))as GameObject;
 		
 		
 		mechyard.transform.position = mechbaymodel.position;
