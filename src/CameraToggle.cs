@@ -136,28 +136,28 @@ public class CameraToggle
     /// </summary>
     private void FriendlyFade()
     {
-        Vector4 tmpcolor1 = new Vector4(0.5f, 0.5f, 0.5f, 0.15f);
-        Vector4 tmpcolor2 = new Vector4(0.5f, 0.5f, 0.5f, 0.5f);
+        Vector4 fadedColor = new Vector4(0.5f, 0.5f, 0.5f, 0.15f);
+        Vector4 activeColor = new Vector4(0.5f, 0.5f, 0.5f, 0.5f);
 
-        FriendlyIsland.color = tmpcolor2;
-        AIIsland.color = tmpcolor1;       
+        FriendlyIsland.color = activeColor;
+        AIIsland.color = fadedColor;       
     }
 
     private void AIFade()
     {
-        Vector4 tmpcolor1 = new Vector4(0.5f, 0.5f, 0.5f, 0.15f);
-        Vector4 tmpcolor2 = new Vector4(0.5f, 0.5f, 0.5f, 0.5f);
+        Vector4 fadedColor = new Vector4(0.5f, 0.5f, 0.5f, 0.15f);
+        Vector4 activeColor = new Vector4(0.5f, 0.5f, 0.5f, 0.5f);
 
-        FriendlyIsland.color = tmpcolor1;
-        AIIsland.color = tmpcolor2;
+        FriendlyIsland.color = fadedColor;
+        AIIsland.color = activeColor;
     }
 
     private void AllFade()
     {
-        Vector4 tmpcolor1 = new Vector4(0.5f, 0.5f, 0.5f, 0.15f);
+        Vector4 fadedColor = new Vector4(0.5f, 0.5f, 0.5f, 0.15f);
 
-        FriendlyIsland.color = tmpcolor1;
-        AIIsland.color = tmpcolor1;
+        FriendlyIsland.color = fadedColor;
+        AIIsland.color = fadedColor;
     }
 
     private void setCameraToFriendly()
