@@ -276,7 +276,7 @@ public class bottomMenu{
 			previousBldmnu = anewBldMenu.BuildingOrMech;
 			if(anewBldMenu.BuildingOrMech != Battle_BldMenu_Status.None)
 			{
-				// The building camera is switched off whenever a build choice becomes active.
+				// The view switches to the building camera whenever a build choice becomes active.
 				acamtoggle.setBuildingCamera(false);
 			}
 			// Hide All the tile
